@@ -25,7 +25,7 @@ namespace Compact
             char[] delimiter = delimStr.ToCharArray();
 
             extensionTemp = fncGetExtension(inputString);
-            string[] temp = fncRemoveExt(inputString).Split(delimiter);
+            string[] temp = fncRemoveExt(inputString).TrimEnd('.').Split(delimiter);
             foreach (string tmp in temp)
             {
                 if (tmp.Length >= 8)
