@@ -517,7 +517,7 @@ namespace Compact
                     Saved = true;
                     return;
                 }
-                else if(IAver == version.Student)
+                else if(IAver == version.Pro)
                 {
                     // The buffered image is used only when the selected row is the one that was
                     // buffered; otherwise the file is read from disk.
@@ -614,7 +614,7 @@ namespace Compact
             {
                 // The status text written here replaces the file path put in stbPanel3 above.
                 UpdateStatus();
-                if(mnRenamer.Checked && IAver == version.Student && mnBuffering.Checked)
+                if(mnRenamer.Checked && IAver == version.Pro && mnBuffering.Checked)
                 {
                     // Preloads the next image on a background thread after every open, including
                     // failed ones, so the next step can show it from memory.

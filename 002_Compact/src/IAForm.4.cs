@@ -579,7 +579,7 @@ namespace Compact
 		{
 			// Server settings can only be changed in the Server licence edition. In every other
 			// edition these menu items do nothing.
-			if (IAver == Licensing.version.Server)
+			if (IAver == Licensing.version.Pro)
 			{
 				Server tServer = new Server(SERVER_NAME, PORT_NUM.ToString());
 				if (tServer.ShowDialog() == DialogResult.OK)
@@ -595,7 +595,7 @@ namespace Compact
 
 		private void mnBuffering_Click(object sender, System.EventArgs e)
 		{
-			if (IAver == Licensing.version.Server)
+			if (IAver == Licensing.version.Pro)
 			{
 				if (!mnBuffering.Checked)
 					mnBuffering.Checked = true;

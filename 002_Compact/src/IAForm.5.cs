@@ -163,7 +163,7 @@ namespace Compact
             // Lite and Trial builds must hold a TrialKey equal to today's key from genDayKey
             // before the renamer opens; otherwise TrialForm is shown and cancelling it aborts the
             // toggle.
-            if (IAver == version.Lite || IAver == version.Trial)
+            if (IAver == version.Lite || IAver == version.Unlicensed)
             {
                 string skey = getSetting("TrialKey");
                 // The literal "False" is handled as its own case, alongside any key that differs
@@ -425,10 +425,10 @@ namespace Compact
                         break;
                     case 15://Same directory switch
                         // When same-directory is switched off, this re-enters the handler with
-                        // button 18; what that button's ImageIndex maps to decides the result.
+                        // button 16, the target directory button, to choose a target folder.
                         if (!this.tbSameDir.Pushed)
                         {
-                            toolBar1_ButtonClick(this, new System.Windows.Forms.ToolBarButtonClickEventArgs(this.toolBar1.Buttons[18]));
+                            toolBar1_ButtonClick(this, new System.Windows.Forms.ToolBarButtonClickEventArgs(this.toolBar1.Buttons[16]));
                         }
                         else if (this.tbSameDir.Pushed)
                         {
@@ -613,7 +613,7 @@ namespace Compact
                     SaveOption(true, e);
                 // Enterprise builds with a live connection report character count and session
                 // length, then disconnect.
-                if (IAver == version.Enterprise && connected)
+                if (IAver == version.Pro && connected)
                 {
                     TimeSpan diff;
                     diff = System.DateTime.Now.Subtract(startTime);

@@ -161,14 +161,14 @@ namespace Compact {
             // Ctrl+Home and Ctrl+End jump to the first or last file in the list, only in the
             // Professional version. The key is marked handled even when nothing is selected, so
             // the text box does not move its caret.
-            if ((IAver == version.Professional) && e.KeyCode == Keys.Home && e.Control) {
+            if ((IAver == version.Pro) && e.KeyCode == Keys.Home && e.Control) {
                 if (mnRenamer.Checked && lvwFiles.Items.Count > 0) {
                     lvwFiles.SelectedItems.Clear();
                     lvwFiles.Items[0].Selected = true;
                 }
                 e.Handled = true;
             }
-            if ((IAver == version.Professional) && e.KeyCode == Keys.End && e.Control) {
+            if ((IAver == version.Pro) && e.KeyCode == Keys.End && e.Control) {
                 if (mnRenamer.Checked && lvwFiles.Items.Count > 0) {
                     lvwFiles.SelectedItems.Clear();
                     lvwFiles.Items[lvwFiles.Items.Count - 1].Selected = true;

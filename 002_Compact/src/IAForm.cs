@@ -535,7 +535,7 @@ namespace Compact
 
 				if (keyString == null || userString == null || emailString == null || keyString == "" || userString == "" || emailString == "")
 				{
-					return version.IA_Anvil;
+					return version.Unlicensed;
 				}
 				else
 				{
@@ -546,7 +546,7 @@ namespace Compact
 			{
 				repError("Error reading license, please contact support@vendor.example", ex.ToString());
 			}
-			return version.IA_Anvil;
+			return version.Unlicensed;
 		}
 
 		/// <summary>
@@ -566,7 +566,7 @@ namespace Compact
 					mnResetPrefix.Enabled = false;
 					mnUseOrig.Enabled = false;
 				}
-				if (IAver == version.IA_Pro)
+				if (IAver == version.Pro)
 				{
 					// The report strings and socket read buffer exist only in the Pro edition. Any
 					// code that touches reportStr or readBuffer in other editions would find them
@@ -579,7 +579,7 @@ namespace Compact
 					// Upper-case renaming is switched off in every edition except Pro.
 					mnUpperCase.Checked = false;
 				}
-				if (IAver != version.IA_Pro && IAver != version.IA_LAN)
+				if (IAver != version.Pro && IAver != version.Pro)
 				{
 					mnPrefix.Visible = mnPrefix.Enabled = false;
 					mnSuffix.Visible = mnSuffix.Enabled = false;

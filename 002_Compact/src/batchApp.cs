@@ -2062,7 +2062,7 @@ namespace Compact
 						if(myIaForm.IAver == Licensing.version.Lite){
 							MessageBox.Show("Image Anvil Lite Edition will only display 500 files per directory");
 						}
-						if(myIaForm.IAver == Licensing.version.Std){
+						if(myIaForm.IAver == Licensing.version.Plus){
 							MessageBox.Show("Image Anvil Standard Edition will only display 500 files per directory");
 						}
 					}

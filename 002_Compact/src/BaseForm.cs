@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Compact
+{
+    public class BaseForm : Form
+    {
+    }
+}

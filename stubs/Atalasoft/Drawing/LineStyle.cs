@@ -1,0 +1,15 @@
+// Part of the replacement for the imaging SDK: the dash style of the selection rectangle's pen.
+namespace Atalasoft.Imaging.Drawing
+{
+    public enum LineStyle
+    {
+        CustomDash
+    }
+}
+
+namespace Atalasoft.Imaging.AtalaDraw
+{
+    internal static class Placeholder
+    {
+    }
+}
