@@ -25,7 +25,7 @@ namespace Compact
             this.lblName.Name = "lblName";
             this.lblName.Size = new System.Drawing.Size(256, 32);
             this.lblName.TabIndex = 0;
-            this.lblName.Text = "Image Anvil";
+            this.lblName.Text = "Compact";
             this.lblName.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lblEdition.Location = new System.Drawing.Point(12, 52);
             this.lblEdition.Name = "lblEdition";
@@ -50,7 +50,7 @@ namespace Compact
             this.Name = "About";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "About Image Anvil";
+            this.Text = "About Compact";
             this.ResumeLayout(false);
         }
     }

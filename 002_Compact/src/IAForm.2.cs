@@ -75,9 +75,10 @@ namespace Compact
                         else
                         {
 
-                            // Existence is tested against sFolder while the copy below writes into
-                            // tFolder; the two only match when the same-folder toggle is pushed.
-                            if(File.Exists(sFolder + "\\" + toRename + "." + library.fncGetExtension(Current.Text)))
+                            if(tbSameDir.Pushed)
+                                tFolder = sFolder;
+
+                            if(File.Exists(tFolder + "\\" + toRename + "." + library.fncGetExtension(Current.Text)))
                             {
                                 DialogResult res = MessageBox.Show("File " + toRename +
                                     "." + library.fncGetExtension(Current.Text) + " Already Exists, Overwrite File? \n(click 'No' to auto-increment)",
@@ -102,9 +103,6 @@ namespace Compact
                                 }
                                 else
                                 {
-                                    // The existence check uses sFolder but this read-only check
-                                    // and attribute reset use tFolder, which only equals sFolder
-                                    // once the same-folder toggle below has run.
                                     if((File.GetAttributes(tFolder + "\\" + toRename + "." + library.fncGetExtension(Current.Text)) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                                     {
                                         res = MessageBox.Show("File: " + tFolder + "\\" + toRename + "." + library.fncGetExtension(Current.Text) + " is read only, are you sure you wish to overwrite?",
@@ -123,11 +121,6 @@ namespace Compact
 
                                 }
                             }
-
-                            // tFolder is replaced here, after the overwrite checks above have
-                            // already used its earlier value.
-                            if(tbSameDir.Pushed)
-                                tFolder = sFolder;
 
                             if((File.GetAttributes(sFolder + "\\" + Current.Text) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                             {
@@ -317,9 +310,7 @@ namespace Compact
                     // folders stops instead of recursing forever.
                     if(!thumbnailView.Items[CurrentFile].Text.EndsWith("\\") & thumbnailView.Items[CurrentFile].Text != "..")
                     {
-                        // This assumes one thumbnail is already selected; with none selected,
-                        // SelectedItems[0] throws.
-                        thumbnailView.SelectedItems[0].Selected = false;
+                        thumbnailView.SelectedItems.Clear();
                         thumbnailView.Items[CurrentFile].Selected = true;
                         thumbnailView.EnsureVisible(thumbnailView.SelectedIndices[0]);
                     }
@@ -378,7 +369,7 @@ namespace Compact
                         CurrentFile = thumbnailView.Items.Count - 1;
                     if(thumbnailView.Items[CurrentFile].Text != ".." && !thumbnailView.Items[CurrentFile].Text.EndsWith("\\"))
                     {
-                        thumbnailView.SelectedItems[0].Selected = false;
+                        thumbnailView.SelectedItems.Clear();
                         thumbnailView.Items[CurrentFile].Selected = true;
                         thumbnailView.EnsureVisible(thumbnailView.SelectedIndices[0]);
                     }
@@ -463,16 +454,6 @@ namespace Compact
         {
             try
             {
-                if(!Saved)
-                {
-                    SaveOption(false, null);
-                }
-
-                // Annotation layers are cleared before the check below, so the later prompt to
-                // affix annotations can never find any to offer.
-                foreach(AnnotationCollection ac in View1.Annotations.Layers)
-                    ac.Clear();
-
                 // Resets the recursion guard used by nextDoc and prevDoc when they skip folder
                 // entries.
                 loopCount = 0;
@@ -495,6 +476,14 @@ namespace Compact
                         }
                     }
                 }
+
+                if(!Saved)
+                {
+                    SaveOption(false, null);
+                }
+
+                foreach(AnnotationCollection ac in View1.Annotations.Layers)
+                    ac.Clear();
 
                 progressForm.setText("Opening Image...");
                 if(View1.Annotations.CurrentLayer.Count != 0)
@@ -563,6 +552,7 @@ namespace Compact
                 else
                     if(Pages == 1)
                     {
+                        pageNum = 0;
                         tbPrevPage.Enabled = false;
                         tbNextPage.Enabled = false;
                     }
@@ -867,16 +857,20 @@ namespace Compact
 
                 Device dev = acquisition2.ShowSelectSource();
 
-                // These handlers are attached on every scan, so repeated scans stack duplicates,
-                // and each event then fires once per earlier scan.
+                acquisition2.ImageAcquired -= new ImageAcquiredEventHandler(OnImageAcquired_Insert);
+                acquisition2.ImageAcquired -= new ImageAcquiredEventHandler(OnImageAcquired_Replace);
                 acquisition2.AcquireCanceled += new EventHandler(cancelScan);
                 acquisition2.AcquireFinished += new EventHandler(finishScan);
                 acquisition2.ImageAcquired +=new ImageAcquiredEventHandler(OnImageAcquired); 
 
-                // The scan runs modally with the device's own interface shown.
+                // The scan runs modally with the device's own interface shown; the handlers go
+                // once it returns, so they neither stack nor answer a page insert's scan.
                 dev.ModalAcquire = true;
                 dev.HideInterface = false;
                 dev.Acquire();
+                acquisition2.AcquireCanceled -= new EventHandler(cancelScan);
+                acquisition2.AcquireFinished -= new EventHandler(finishScan);
+                acquisition2.ImageAcquired -= new ImageAcquiredEventHandler(OnImageAcquired);
 
                 thumbnailView.Clear();
             }

@@ -250,8 +250,7 @@ namespace Compact {
 
 ////////////////////////////////////////mnExit_Click////////////////////////////
         private void mnExit_Click(object sender, System.EventArgs e) {
-            // Offers a save when there are unsaved changes, then closes the form.
-            if(!Saved){SaveOption(false,null);}
+            // Closing offers the save when there are unsaved changes; Cancel keeps the form open.
           	Close();
         }
 

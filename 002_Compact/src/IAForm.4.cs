@@ -668,6 +668,7 @@ namespace Compact
 			// pageNum is set before indexing, so View1.Images[pageNum] reads the new value.
 			this.pageNum = 0;
 			this.View1.Images.Current = this.View1.Images[pageNum];
+			this.UpdateStatus();
 		}
 
 		private void mnLast_Click(object sender, System.EventArgs e)
@@ -677,6 +678,7 @@ namespace Compact
 
 			this.pageNum = Pages-1;
 			this.View1.Images.Current = this.View1.Images[pageNum];
+			this.UpdateStatus();
 		}
 
 		private void mnGoto_Click(object sender, System.EventArgs e)

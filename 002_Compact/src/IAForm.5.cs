@@ -882,8 +882,7 @@ namespace Compact
                 draw.ContextMenu = HighlightMenu;
                 draw.Translucent = true;
                 View1.Annotations.CreateAnnotation(draw);
-                // A handler is attached on every call, so choosing the tool repeatedly adds
-                // AnnotationCreated handlers.
+                View1.Annotations.AnnotationCreated -= new EventHandler(View1_AnnotationCreated);
                 View1.Annotations.AnnotationCreated += new EventHandler(View1_AnnotationCreated);
             }
             catch (System.Exception x)

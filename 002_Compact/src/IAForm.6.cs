@@ -467,7 +467,7 @@ namespace Compact {
 
         #region Affix File
         private void mnSuffix_Click(object sender, EventArgs e) {
-            txtRename.Text = affix(sFolder,txtRename.Text,System.IO.Path.GetExtension(currFile));
+            txtRename.Text = affix(tbSameDir.Pushed ? sFolder : tFolder,txtRename.Text,System.IO.Path.GetExtension(currFile));
             txtRename.SelectionStart = txtRename.Text.Length;
         }
         #endregion Affix File

@@ -175,7 +175,7 @@ namespace Compact
         {
             if (Saved || View1.Image == null)
                 return;
-            DialogResult res = MessageBox.Show("Save changes?", "Image Anvil", fromClosing ? MessageBoxButtons.YesNoCancel : MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult res = MessageBox.Show("Save changes?", "Compact", fromClosing ? MessageBoxButtons.YesNoCancel : MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (res == DialogResult.Yes)
             {
                 try
@@ -328,6 +328,8 @@ namespace Compact
         #endregion
 
         #region Renamer File List
+        private ListViewItem bufferItem;
+
         private bool listed(string file)
         {
             if (!valFileName(file))
@@ -350,6 +352,10 @@ namespace Compact
                 Invoke(new MethodInvoker(populateFileView));
                 return;
             }
+            if (lvwFiles.Columns.Count == 0)
+                splitter1_SplitterMoved(this, null);
+            if (tbSameDir.Pushed)
+                tFolder = sFolder;
             lvwFiles.BeginUpdate();
             try
             {
@@ -370,8 +376,26 @@ namespace Compact
             finally
             {
                 lvwFiles.EndUpdate();
+                syncBuffer();
                 lblFiles.Text = lvwFiles.Items.Count + " Files";
             }
+        }
+
+        // Enter in the rename box renames and keeps the caret there (Mono would first move the
+        // focus to the accept button).
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Enter && AcceptButton == btnRename && txtRename.Focused)
+            {
+                btnRename.PerformClick();
+                return true;
+            }
+            return base.ProcessDialogKey(keyData);
+        }
+
+        private void syncBuffer()
+        {
+            bufferIndex = bufferItem != null && bufferItem.ListView == lvwFiles ? bufferItem.Index : -1;
         }
 
         private void updateDeleted(string name)
@@ -384,6 +408,7 @@ namespace Compact
                     break;
                 }
             }
+            syncBuffer();
             lblFiles.Text = lvwFiles.Items.Count + " Files";
         }
 
@@ -410,7 +435,7 @@ namespace Compact
         {
             if (!mnRenamer.Checked || Current == null || Current.ListView != lvwFiles)
                 return;
-            string file = sFolder + "\\" + Current.Text;
+            string file = Path.Combine(sFolder, Current.Text);
             if (MessageBox.Show("Delete " + file + "?", "Delete File", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                 return;
             try
@@ -419,6 +444,7 @@ namespace Compact
                 File.Delete(file);
                 Saved = true;
                 lvwFiles.Items.RemoveAt(index);
+                syncBuffer();
                 lblFiles.Text = lvwFiles.Items.Count + " Files";
                 if (lvwFiles.Items.Count > 0)
                     lvwFiles.Items[index < lvwFiles.Items.Count ? index : 0].Selected = true;
@@ -438,24 +464,28 @@ namespace Compact
         {
             try
             {
-                int index = -1;
+                ListViewItem item = null;
                 string file = null;
                 Invoke(new MethodInvoker(delegate
                 {
+                    buffer = false;
                     if (lvwFiles.SelectedItems.Count > 0 && lvwFiles.Items.Count > 1)
                     {
-                        index = (lvwFiles.SelectedItems[0].Index + 1) % lvwFiles.Items.Count;
-                        file = sFolder + "\\" + lvwFiles.Items[index].Text;
+                        item = lvwFiles.Items[(lvwFiles.SelectedItems[0].Index + 1) % lvwFiles.Items.Count];
+                        file = sFolder + "\\" + item.Text;
                     }
                 }));
-                buffer = false;
                 if (file == null)
                     return;
                 AtalaImage img = new AtalaImage(file);
-                imageBuffer = img;
-                bufferFile = file;
-                bufferIndex = index;
-                buffer = true;
+                Invoke(new MethodInvoker(delegate
+                {
+                    imageBuffer = img;
+                    bufferFile = file;
+                    bufferItem = item;
+                    buffer = true;
+                    syncBuffer();
+                }));
             }
             catch (Exception ex)
             {

@@ -28,9 +28,9 @@ namespace Compact
             this.lblNotice.Name = "lblNotice";
             this.lblNotice.Size = new System.Drawing.Size(336, 100);
             this.lblNotice.TabIndex = 0;
-            this.lblNotice.Text = "You are using the Unlicensed / Lite edition of Image Anvil.\n\n"
+            this.lblNotice.Text = "You are using the Unlicensed / Lite edition of Compact.\n\n"
                 + "Some features are limited in this edition.\n\n"
-                + "To unlock the full program, choose Upgrade > Upgrade Image Anvil from the menu and enter your licence name, e-mail and key.";
+                + "To unlock the full program, choose Upgrade > Upgrade Compact from the menu and enter your licence name, e-mail and key.";
             this.chkDoNotShow.Location = new System.Drawing.Point(12, 120);
             this.chkDoNotShow.Name = "chkDoNotShow";
             this.chkDoNotShow.Size = new System.Drawing.Size(200, 20);
@@ -54,7 +54,7 @@ namespace Compact
             this.Name = "IALite";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "Image Anvil Lite";
+            this.Text = "Compact Lite";
             this.ResumeLayout(false);
         }
     }

@@ -8,7 +8,8 @@ using Atalasoft.Imaging;
 namespace Compact
 {
     /// <summary>
-    /// Print preview window. Each page is drawn as large as fits inside the page margins.
+    /// Print preview window. Each page is drawn as large as fits inside the page margins. The
+    /// preview draws on a Letter sheet with one-inch margins itself, so it needs no printer.
     /// </summary>
     public class Print : BaseForm
     {
@@ -16,10 +17,11 @@ namespace Compact
         private System.Windows.Forms.Button btnPrint;
         private System.Windows.Forms.Label lblPage;
         private System.Windows.Forms.NumericUpDown numPage;
-        private System.Windows.Forms.PrintPreviewControl ppc;
+        private System.Windows.Forms.PictureBox preview;
         private System.Drawing.Printing.PrintDocument printDoc;
         private List<Bitmap> pages = new List<Bitmap>();
         private int pageIndex;
+        private static readonly Rectangle Paper = new Rectangle(0, 0, 850, 1100), Margins = new Rectangle(100, 100, 650, 900);
 
         public Print(ImageCollection pages) : this()
         {
@@ -43,6 +45,29 @@ namespace Compact
         {
             numPage.Maximum = Math.Max(1, pages.Count);
             lblPage.Text = "of " + pages.Count;
+            ShowPage();
+        }
+
+        private void ShowPage()
+        {
+            Bitmap sheet = new Bitmap(Paper.Width, Paper.Height);
+            using (Graphics g = Graphics.FromImage(sheet))
+            {
+                g.Clear(Color.White);
+                if (pages.Count > 0)
+                    DrawPage(g, pages[(int)numPage.Value - 1], Margins);
+            }
+            if (preview.Image != null)
+                preview.Image.Dispose();
+            preview.Image = sheet;
+        }
+
+        private static void DrawPage(Graphics g, Bitmap bmp, Rectangle m)
+        {
+            float scale = Math.Min((float)m.Width / bmp.Width, (float)m.Height / bmp.Height);
+            int w = (int)(bmp.Width * scale), h = (int)(bmp.Height * scale);
+            g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+            g.DrawImage(bmp, m.Left + (m.Width - w) / 2, m.Top + (m.Height - h) / 2, w, h);
         }
 
         private void printDoc_BeginPrint(object sender, PrintEventArgs e)
@@ -52,12 +77,7 @@ namespace Compact
 
         private void printDoc_PrintPage(object sender, PrintPageEventArgs e)
         {
-            Bitmap bmp = pages[pageIndex];
-            Rectangle m = e.MarginBounds;
-            float scale = Math.Min((float)m.Width / bmp.Width, (float)m.Height / bmp.Height);
-            int w = (int)(bmp.Width * scale), h = (int)(bmp.Height * scale);
-            e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-            e.Graphics.DrawImage(bmp, m.Left + (m.Width - w) / 2, m.Top + (m.Height - h) / 2, w, h);
+            DrawPage(e.Graphics, pages[pageIndex], e.MarginBounds);
             pageIndex++;
             e.HasMorePages = pageIndex < pages.Count;
         }
@@ -76,7 +96,7 @@ namespace Compact
 
         private void numPage_ValueChanged(object sender, EventArgs e)
         {
-            ppc.StartPage = (int)numPage.Value - 1;
+            ShowPage();
         }
 
         private void Print_FormClosed(object sender, FormClosedEventArgs e)
@@ -84,6 +104,8 @@ namespace Compact
             foreach (Bitmap bmp in pages)
                 bmp.Dispose();
             pages.Clear();
+            if (preview.Image != null)
+                preview.Image.Dispose();
         }
 
         private void InitializeComponent()
@@ -92,7 +114,7 @@ namespace Compact
             this.btnPrint = new System.Windows.Forms.Button();
             this.lblPage = new System.Windows.Forms.Label();
             this.numPage = new System.Windows.Forms.NumericUpDown();
-            this.ppc = new System.Windows.Forms.PrintPreviewControl();
+            this.preview = new System.Windows.Forms.PictureBox();
             this.printDoc = new System.Drawing.Printing.PrintDocument();
             this.pnlTop.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numPage)).BeginInit();
@@ -121,16 +143,16 @@ namespace Compact
             this.lblPage.Name = "lblPage";
             this.lblPage.Size = new System.Drawing.Size(80, 16);
             this.lblPage.TabIndex = 2;
-            this.printDoc.DocumentName = "Image Anvil";
+            this.printDoc.DocumentName = "Compact";
             this.printDoc.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.printDoc_BeginPrint);
             this.printDoc.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.printDoc_PrintPage);
-            this.ppc.AutoZoom = true;
-            this.ppc.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.ppc.Document = this.printDoc;
-            this.ppc.Name = "ppc";
-            this.ppc.TabIndex = 1;
+            this.preview.BackColor = System.Drawing.SystemColors.AppWorkspace;
+            this.preview.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.preview.Name = "preview";
+            this.preview.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.preview.TabIndex = 1;
             this.ClientSize = new System.Drawing.Size(592, 640);
-            this.Controls.Add(this.ppc);
+            this.Controls.Add(this.preview);
             this.Controls.Add(this.pnlTop);
             this.Name = "Print";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;

@@ -32,7 +32,7 @@ namespace Compact
             lblTitle.Font = new Font("Microsoft Sans Serif", 20F, FontStyle.Bold);
             lblTitle.Location = new Point(12, 20);
             lblTitle.Size = new Size(336, 40);
-            lblTitle.Text = "Image Anvil";
+            lblTitle.Text = "Compact";
             lblTitle.TextAlign = ContentAlignment.MiddleCenter;
 
             lblVersion.Location = new Point(12, 64);

@@ -19,6 +19,16 @@ namespace Compact
             get { return txtKey.Text.Trim(); }
         }
 
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK && Key != new Licensing.LicenseHandler().genDayKey())
+            {
+                MessageBox.Show(this, "This is not today's trial key.", "Trial Key", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                e.Cancel = true;
+            }
+            base.OnFormClosing(e);
+        }
+
         private void InitializeComponent()
         {
             this.label1 = new System.Windows.Forms.Label();

@@ -103,7 +103,7 @@ namespace Compact
             this.Name = "UpgradeForm";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Upgrade Image Anvil";
+            this.Text = "Upgrade Compact";
             this.ResumeLayout(false);
             this.PerformLayout();
         }

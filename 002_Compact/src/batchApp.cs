@@ -2058,6 +2058,9 @@ namespace Compact
 							msg50 = false;
 						}
 					}
+					// The list is released before the notice, since a modal box over a list still in
+					// an update fails to show under Mono.
+					lvwFiles.EndUpdate(); 
 					if(!msg50){
 						if(myIaForm.IAver == Licensing.version.Lite){
 							MessageBox.Show("Image Anvil Lite Edition will only display 500 files per directory");
@@ -2066,7 +2069,6 @@ namespace Compact
 							MessageBox.Show("Image Anvil Standard Edition will only display 500 files per directory");
 						}
 					}
-					lvwFiles.EndUpdate(); 
 					pb1.Value = 0;
 					stbPanel1.Text = "";
 					stbPanel3.Text = "";
@@ -2115,7 +2117,7 @@ namespace Compact
 						}
 					}
 					if(flag){
-						lvwSelect.Items.Add((ListViewItem)fileItem.Clone());//add if not existing
+						lvwSelect.Items.Add(copyItem(fileItem));//add if not existing
 						this.updatePreview();
 					}
 				}
@@ -2134,7 +2136,7 @@ namespace Compact
 						}
 					}
 					if(flag){
-						lvwSelect.Items.Add((ListViewItem)fileItem.Clone());//add if not existing
+						lvwSelect.Items.Add(copyItem(fileItem));//add if not existing
 						this.updatePreview();
 					}
 				}
@@ -2346,10 +2348,14 @@ namespace Compact
 			}
 		}
 		private void previewPic(){
-			FileStream myFs = new FileStream(lvwFiles.SelectedItems[0].SubItems[0].Text + "\\" + lvwFiles.SelectedItems[0].SubItems[1].Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-			System.Drawing.Image myImg = System.Drawing.Image.FromStream(myFs);
-			this.picPreview.Image = myImg.GetThumbnailImage(getThumbDim(myImg.Size).Width, getThumbDim(myImg.Size).Height, null, IntPtr.Zero);
-			myFs.Close();
+			try{
+				FileStream myFs = new FileStream(lvwFiles.SelectedItems[0].SubItems[0].Text + "\\" + lvwFiles.SelectedItems[0].SubItems[1].Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+				System.Drawing.Image myImg = System.Drawing.Image.FromStream(myFs);
+				this.picPreview.Image = myImg.GetThumbnailImage(getThumbDim(myImg.Size).Width, getThumbDim(myImg.Size).Height, null, IntPtr.Zero);
+				myFs.Close();
+			}catch(Exception f){
+				myIaForm.repError("Unable to preview Image", f.ToString());
+			}
 		}
 
 		private void lvwFiles_SelectedIndexChanged(object sender, System.EventArgs e){
@@ -2367,8 +2373,14 @@ namespace Compact
 			}
 		}
 
+		// Under Mono a cloned item's sub-items keep the source item's place in its list, so items
+		// are copied by their texts.
+		private static ListViewItem copyItem(ListViewItem item){
+			return new ListViewItem(new string[]{item.SubItems[0].Text, item.SubItems[1].Text}, 0);
+		}
+
 		/// <summary>
-		/// The items are swapped as clones because a ListView item cannot sit in the list twice.
+		/// The items are swapped as copies because a ListView item cannot sit in the list twice.
 		/// The selection follows the moved item.
 		/// </summary>
 		private void switchListItemUp(){
@@ -2376,8 +2388,8 @@ namespace Compact
 				if(lvwSelect.SelectedItems[0].Index > 0){
 					lvwSelect.BeginUpdate();
 					int index = this.lvwSelect.SelectedItems[0].Index;
-					ListViewItem swap = (ListViewItem)this.lvwSelect.Items[index].Clone();
-					this.lvwSelect.Items[index] = (ListViewItem)this.lvwSelect.Items[index - 1].Clone();
+					ListViewItem swap = copyItem(this.lvwSelect.Items[index]);
+					this.lvwSelect.Items[index] = copyItem(this.lvwSelect.Items[index - 1]);
 					this.lvwSelect.Items[index - 1] = swap;
 					this.lvwSelect.Items[index - 1].Selected = true;
 					this.lvwSelect.Items[index].Selected = false;
@@ -2392,8 +2404,8 @@ namespace Compact
 				if(lvwSelect.SelectedItems[0].Index < lvwSelect.Items.Count - 1){
 					lvwSelect.BeginUpdate();
 					int index = this.lvwSelect.SelectedItems[0].Index;
-					ListViewItem swap = (ListViewItem)this.lvwSelect.Items[index].Clone();
-					this.lvwSelect.Items[index] = (ListViewItem)this.lvwSelect.Items[index + 1].Clone();
+					ListViewItem swap = copyItem(this.lvwSelect.Items[index]);
+					this.lvwSelect.Items[index] = copyItem(this.lvwSelect.Items[index + 1]);
 					this.lvwSelect.Items[index + 1] = swap;
 					this.lvwSelect.Items[index + 1].Selected = true;
 					this.lvwSelect.Items[index].Selected = false;

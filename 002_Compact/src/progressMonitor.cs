@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace Compact
 {
     /// <summary>
-    /// Log window for batch runs and for viewing a log file. Batch runs call it from worker
-    /// threads, so the handle is made in the constructor and every call is passed to the thread
-    /// that built it.
+    /// Log window for batch runs and for viewing a log file; a run's first line shows it. Batch
+    /// runs call it from worker threads, so the handle is made in the constructor and every call
+    /// is passed to the thread that built it.
     /// </summary>
     public class progressMonitor : BaseForm
     {
@@ -37,6 +37,8 @@ namespace Compact
                 BeginInvoke(new MethodInvoker(delegate { addLine(important, line); }));
                 return;
             }
+            if (!Visible)
+                Show();
             txtLog.SelectionStart = txtLog.TextLength;
             txtLog.SelectionFont = important ? new Font(txtLog.Font, FontStyle.Bold) : txtLog.Font;
             txtLog.SelectionColor = important ? Color.DarkRed : txtLog.ForeColor;

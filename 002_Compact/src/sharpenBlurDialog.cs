@@ -1531,6 +1531,9 @@ namespace Compact
 				this.tabRedeye.Enabled = false;
 				this.tabAutomatic.Enabled = false;
 			}
+			// The tab chosen in the constructor raised no SelectedIndexChanged (no handle yet), so
+			// the title and the OK/Preview state are set for it here.
+			tabControl1_SelectedIndexChanged(this, null);
 		}
 
 		private void radioButton1_CheckedChanged(object sender, System.EventArgs e)

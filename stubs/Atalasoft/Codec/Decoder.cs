@@ -68,17 +68,19 @@ namespace Atalasoft.Imaging.Codec
             return pages;
         }
 
-        // An 8 bit palette of greys only counts as grey, of black and white only as 1 bit.
+        // A 1 or 8 bit palette of greys only counts as grey, of black and white only as 1 bit; a
+        // 1 bit palette with colours counts as 4 bit indexed.
         private static PixelFormat FormatOf(Image image)
         {
             PixelFormat format = AtalaImage.FormatOf(image.PixelFormat);
-            if (format != PixelFormat.Pixel8bppIndexed) return format;
+            bool one = format == PixelFormat.Pixel1bppIndexed;
+            if (format != PixelFormat.Pixel8bppIndexed && !one) return format;
             try
             {
                 bool bilevel = true;
                 foreach (Color c in image.Palette.Entries)
                 {
-                    if (c.R != c.G || c.G != c.B) return format;
+                    if (c.R != c.G || c.G != c.B) return one ? PixelFormat.Pixel4bppIndexed : format;
                     bilevel &= c.R == 0 || c.R == 255;
                 }
                 return bilevel ? PixelFormat.Pixel1bppIndexed : PixelFormat.Pixel8bppGrayscale;

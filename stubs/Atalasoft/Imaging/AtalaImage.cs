@@ -49,8 +49,11 @@ namespace Atalasoft.Imaging
         public AtalaImage(int width, int height, PixelFormat pixelFormat, Color fill)
         {
             bitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            using (Graphics g = Graphics.FromImage(bitmap))
-                g.Clear(fill);
+            // A new bitmap is already transparent; clearing it to transparent would leave the
+            // drawing surface marked empty, so pixels written later through LockBits never show.
+            if (fill.A != 0)
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    g.Clear(fill);
             format = pixelFormat;
         }
 
@@ -80,9 +83,18 @@ namespace Atalasoft.Imaging
             return new AtalaImage(image, FormatOf(image.PixelFormat));
         }
 
+        // Mono's X11 clipboard hands no Bitmap back, so a PNG copy goes beside it.
+        private const string ClipboardPng = "PNG";
+
         public static AtalaImage ImageFromClipboard(IntPtr ownerHandle)
         {
             Image image = Clipboard.GetImage();
+            Stream png = image == null ? Clipboard.GetData(ClipboardPng) as Stream : null;
+            if (png != null)
+            {
+                png.Position = 0;
+                image = Image.FromStream(png);
+            }
             if (image == null)
                 throw new InvalidOperationException("The clipboard holds no image.");
             return FromBitmap(image);
@@ -159,7 +171,11 @@ namespace Atalasoft.Imaging
 
         public void CopyToClipboard(IntPtr ownerHandle)
         {
-            Clipboard.SetImage(GetBitmap());
+            DataObject data = new DataObject(DataFormats.Bitmap, GetBitmap());
+            MemoryStream png = new MemoryStream();
+            bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            data.SetData(ClipboardPng, png);
+            Clipboard.SetDataObject(data, true);
         }
 
         public AtalaImage GetChangedPixelFormat(PixelFormat pixelFormat)

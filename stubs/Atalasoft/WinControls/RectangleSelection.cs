@@ -44,6 +44,7 @@ namespace Atalasoft.Imaging.WinControls
             {
                 dashOffset = (dashOffset + 1) % 64;
                 if (parent == null) return;
+                if (parent.IsDisposed) { timer.Stop(); return; }
                 Rectangle r = Rectangle.Round(parent.ToScreen(bounds));
                 using (Region edge = new Region(Rectangle.Inflate(r, 2, 2)))
                 {

@@ -66,6 +66,17 @@ namespace Atalasoft.Imaging.WinControls
             Invalidate();
         }
 
+        // Up and Down are the form's next / previous file keys: the list does not move its
+        // selection as well.
+        public override bool PreProcessMessage(ref Message msg)
+        {
+            Keys key = (Keys)msg.WParam.ToInt32();
+            if (msg.Msg != 0x100 || (key != Keys.Up && key != Keys.Down))
+                return base.PreProcessMessage(ref msg);
+            ProcessCmdKey(ref msg, key | ModifierKeys);
+            return true;
+        }
+
         public new void Clear()
         {
             base.Clear();

@@ -93,6 +93,7 @@ namespace Atalasoft.Imaging.WinControls
             }
             else
                 pages.Add(s.Image);
+            viewer.RaiseNewImage();
             viewer.RaiseImageChanged();
         }
 
@@ -141,7 +142,11 @@ namespace Atalasoft.Imaging.WinControls
             vBar.Scroll += delegate { offset.Y = vBar.Value; Invalidate(); };
             Controls.Add(hBar);
             Controls.Add(vBar);
-            images.Changed += delegate { OnPagesChanged(); };
+            images.Changed += delegate
+            {
+                OnPagesChanged();
+                if (images.Count == 0) RaiseNewImage();
+            };
         }
 
         public AtalaImage Image
@@ -269,6 +274,11 @@ namespace Atalasoft.Imaging.WinControls
         {
             undos.Add(undoName, true);
             ApplyCommand(command);
+        }
+
+        internal void RaiseNewImage()
+        {
+            if (NewImage != null) NewImage(this, new ImageEventArgs());
         }
 
         internal void RaiseImageChanged()
@@ -565,6 +575,14 @@ namespace Atalasoft.Imaging.WinControls
             SetZoom(z);
             offset = new Point((int)(p.X * zoom - at.X), (int)(p.Y * zoom - at.Y));
             UpdateLayout();
+        }
+
+        // Arrow keys are dialog keys here, as in any plain control: the form's keys use them and
+        // they do not come again as KeyDown.
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            Keys k = keyData & Keys.KeyCode;
+            return k == Keys.Up || k == Keys.Down || k == Keys.Left || k == Keys.Right || base.ProcessDialogKey(keyData);
         }
 
         // Drops the control's own context menu after a right click that was used otherwise.
