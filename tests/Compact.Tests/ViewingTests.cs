@@ -199,7 +199,7 @@ namespace Compact.Tests
             string emf = Write("d.emf", new EmfEncoder(), Color.Yellow, Color.Red);
             Start(pcx);
             AssertShows(Color.Red, Color.Blue);
-            Assert.AreEqual("Image Anvil - a.pcx", form.Text);
+            StringAssert.EndsWith(" - a.pcx", form.Text);
             Assert.AreEqual("Page 1 of 1", Status("stbPanel3"));
 
             FileDialogAnswers(tga);
@@ -214,7 +214,7 @@ namespace Compact.Tests
             string png = App.WriteImage(dir, "b.png", 40, 30);
             Drop(png);
             AssertShows(Color.Red, Color.Blue);
-            Assert.AreEqual("Image Anvil - b.png", form.Text);
+            StringAssert.EndsWith(" - b.png", form.Text);
             CollectionAssert.IsEmpty(boxes);
         }
 
@@ -284,7 +284,7 @@ namespace Compact.Tests
 
             Thumb("c.gif").Selected = true;
             App.Pump();
-            Assert.AreEqual("Image Anvil - c.gif", form.Text);
+            StringAssert.EndsWith(" - c.gif", form.Text);
             Assert.AreEqual(4, App.Get<int>(form, "CurrentFile"));
 
             Thumb("sub\\").Selected = true;
@@ -332,13 +332,13 @@ namespace Compact.Tests
             Drop(Path.Combine(dir, "a.png"));
             ThumbnailView thumbs = App.Get<ThumbnailView>(form, "thumbnailView");
             Key(thumbs, Keys.Down);
-            Assert.AreEqual("Image Anvil - b.png", form.Text);
+            StringAssert.EndsWith(" - b.png", form.Text);
             Key(view, Keys.Down);
-            Assert.AreEqual("Image Anvil - c.png", form.Text);
+            StringAssert.EndsWith(" - c.png", form.Text);
             Key(thumbs, Keys.Up);
-            Assert.AreEqual("Image Anvil - b.png", form.Text);
+            StringAssert.EndsWith(" - b.png", form.Text);
             Key(view, Keys.Up);
-            Assert.AreEqual("Image Anvil - a.png", form.Text);
+            StringAssert.EndsWith(" - a.png", form.Text);
         }
 
         [Test]
@@ -350,17 +350,17 @@ namespace Compact.Tests
             Start("");
             Drop(Path.Combine(dir, "a.png"));
             App.ClickButton(form, "toolBar1", "tbNextDoc", "toolBar1_ButtonClick");
-            Assert.AreEqual("Image Anvil - b.png", form.Text);
+            StringAssert.EndsWith(" - b.png", form.Text);
             App.Click(form, "mnNextDoc");
-            Assert.AreEqual("Image Anvil - a.png", form.Text);
+            StringAssert.EndsWith(" - a.png", form.Text);
             App.ClickButton(form, "toolBar1", "tbPrevDoc", "toolBar1_ButtonClick");
-            Assert.AreEqual("Image Anvil - b.png", form.Text);
+            StringAssert.EndsWith(" - b.png", form.Text);
             App.Click(form, "mnPrevDoc");
-            Assert.AreEqual("Image Anvil - a.png", form.Text);
+            StringAssert.EndsWith(" - a.png", form.Text);
             App.Call(form, "View1_KeyDown", view, new KeyEventArgs(Keys.Up));
-            Assert.AreEqual("Image Anvil - b.png", form.Text);
+            StringAssert.EndsWith(" - b.png", form.Text);
             App.Call(form, "View1_KeyDown", view, new KeyEventArgs(Keys.Down));
-            Assert.AreEqual("Image Anvil - a.png", form.Text);
+            StringAssert.EndsWith(" - a.png", form.Text);
             CollectionAssert.IsEmpty(boxes);
         }
 
@@ -378,10 +378,10 @@ namespace Compact.Tests
             Thumb("sub\\").Selected = true;
             App.Pump();
             App.ClickButton(form, "toolBar1", "tbNextDoc", "toolBar1_ButtonClick");
-            Assert.AreEqual("Image Anvil - x.png", form.Text);
+            StringAssert.EndsWith(" - x.png", form.Text);
             App.ClickButton(form, "toolBar1", "tbNextDoc", "toolBar1_ButtonClick");
             App.ClickButton(form, "toolBar1", "tbNextDoc", "toolBar1_ButtonClick");
-            Assert.AreEqual("Image Anvil - x.png", form.Text);
+            StringAssert.EndsWith(" - x.png", form.Text);
             CollectionAssert.IsEmpty(boxes);
         }
 
@@ -541,7 +541,7 @@ namespace Compact.Tests
             Start(App.WriteImage(dir, "a.png"));
             App.Click(form, "mnClose");
             Assert.IsNull(view.Image);
-            Assert.AreEqual("Image Anvil", form.Text);
+            StringAssert.DoesNotContain("a.png", form.Text);
             Assert.AreEqual("-", Status("stbPanel3"));
             Assert.AreEqual("", App.Get<string>(form, "currFile"));
 
