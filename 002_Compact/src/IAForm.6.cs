@@ -235,7 +235,7 @@ namespace Compact {
                 mailto = "mailto:support@vendor.example?subject=" + subject + "&body=" + body;
             } else if (bug) {
                 //use a log file file
-                sFile = System.IO.Path.GetTempPath() + @"\IAlog.txt";
+                sFile = System.IO.Path.GetTempPath() + @"\log.txt";
                 mailto = "mailto:support@vendor.example?subject=" + subject + "&body=" + body + "&attachments=\"" + sFile + "\"";
             }
             ProcessStartInfo psi = new ProcessStartInfo(mailto);
