@@ -1,7 +1,6 @@
 // Part of the imaging SDK replacement (see Imaging/AtalaImage.cs): the non-visual twin of the
 // viewer: open a file, change its image, save it with an encoder.
 using System.Collections.Generic;
-using System.IO;
 using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.ImageProcessing;
 
@@ -35,12 +34,7 @@ namespace Atalasoft.Imaging
         // Multi-page encoders get every page, the others the current one.
         public void Save(string fileName, ImageEncoder encoder)
         {
-            List<AtalaImage> pages = new List<AtalaImage>();
-            if (encoder.MultiPage)
-                foreach (AtalaImage page in images) pages.Add(page);
-            else pages.Add(Image);
-            using (FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite))
-                encoder.Write(fs, pages);
+            encoder.WriteFile(fileName, images);
         }
     }
 }

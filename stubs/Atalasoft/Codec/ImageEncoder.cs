@@ -11,6 +11,25 @@ namespace Atalasoft.Imaging.Codec
 
         internal abstract void Write(Stream stream, IList<AtalaImage> pages);
 
+        // How many of a document's pages the encoder writes: all of them, or the current one.
+        internal int PageCount(ImageCollection images)
+        {
+            return MultiPage ? images.Count : 1;
+        }
+
+        // Writes a document's pages to a file: all of them for a multi-page encoder, else the
+        // current one.
+        internal void WriteFile(string fileName, ImageCollection images)
+        {
+            List<AtalaImage> pages = new List<AtalaImage>();
+            if (MultiPage)
+                foreach (AtalaImage page in images) pages.Add(page);
+            else
+                pages.Add(images.Current);
+            using (FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite))
+                Write(fs, pages);
+        }
+
         // The encoder a file type gets when the caller names no encoder.
         internal static ImageEncoder For(ImageType type)
         {

@@ -32,21 +32,13 @@ namespace Atalasoft.Imaging.Codec
         // Pixels as 0xAARRGGBB, row by row.
         internal static int[] Pixels(Bitmap bmp)
         {
-            BitmapData d = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            int[] px = new int[d.Width * d.Height];
-            for (int y = 0; y < d.Height; y++)
-                Marshal.Copy(d.Scan0 + y * d.Stride, px, y * d.Width, d.Width);
-            bmp.UnlockBits(d);
-            return px;
+            return ImageProcessing.PixelBuffer.Read(bmp);
         }
 
         internal static Bitmap FromPixels(int width, int height, int[] px)
         {
             Bitmap bmp = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            BitmapData d = bmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, bmp.PixelFormat);
-            for (int y = 0; y < height; y++)
-                Marshal.Copy(px, y * width, d.Scan0 + y * d.Stride, width);
-            bmp.UnlockBits(d);
+            ImageProcessing.PixelBuffer.Write(bmp, px);
             return bmp;
         }
 

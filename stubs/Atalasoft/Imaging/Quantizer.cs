@@ -2,8 +2,6 @@
 // a pixel format can hold, in place.
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 
 namespace Atalasoft.Imaging
 {
@@ -18,16 +16,10 @@ namespace Atalasoft.Imaging
         // Runs f over every pixel as 0xAARRGGBB.
         internal static void ForEach(Bitmap bmp, Func<int, int> f)
         {
-            Rectangle r = new Rectangle(0, 0, bmp.Width, bmp.Height);
-            BitmapData d = bmp.LockBits(r, ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            int[] px = new int[d.Width * d.Height];
-            for (int y = 0; y < d.Height; y++)
-                Marshal.Copy(d.Scan0 + y * d.Stride, px, y * d.Width, d.Width);
+            int[] px = ImageProcessing.PixelBuffer.Read(bmp);
             for (int i = 0; i < px.Length; i++)
                 px[i] = f(px[i]);
-            for (int y = 0; y < d.Height; y++)
-                Marshal.Copy(px, y * d.Width, d.Scan0 + y * d.Stride, d.Width);
-            bmp.UnlockBits(d);
+            ImageProcessing.PixelBuffer.Write(bmp, px);
         }
 
         internal static int Luma(int c)

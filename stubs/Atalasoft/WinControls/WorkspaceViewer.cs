@@ -248,15 +248,10 @@ namespace Atalasoft.Imaging.WinControls
 
         public void Save(string fileName, ImageEncoder encoder)
         {
-            List<AtalaImage> pages = new List<AtalaImage>();
-            if (encoder.MultiPage)
-                foreach (AtalaImage page in images) pages.Add(page);
-            else
-                pages.Add(Image);
-            OnProgress(0, pages.Count);
-            using (FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.ReadWrite))
-                encoder.Write(fs, pages);
-            OnProgress(pages.Count, pages.Count);
+            int count = encoder.PageCount(images);
+            OnProgress(0, count);
+            encoder.WriteFile(fileName, images);
+            OnProgress(count, count);
         }
 
         public void Save(string fileName, ImageType type)
