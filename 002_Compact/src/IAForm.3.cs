@@ -51,6 +51,7 @@ namespace Compact {
                             break;
                         case 2:
                             Ext="emf";
+                            myEncoder=new Atalasoft.Imaging.Codec.EmfEncoder();
                             Pix=Atalasoft.Imaging.PixelFormat.Pixel32bppBgr;
                             auto=true;
                             break;
@@ -92,6 +93,7 @@ namespace Compact {
                             break;
                         case 10:
                             Ext="wbmp";
+                            myEncoder=new Atalasoft.Imaging.Codec.WbmpEncoder();
                             Pix= Atalasoft.Imaging.PixelFormat.Pixel1bppIndexed;
                             auto=true;
                             // The image is flattened onto white before a wbmp save.
@@ -101,6 +103,7 @@ namespace Compact {
                             break;
                         case 11:
                             Ext="wmf";
+                            myEncoder=new Atalasoft.Imaging.Codec.WmfEncoder();
                             Pix=Atalasoft.Imaging.PixelFormat.Pixel32bppBgra;
                             auto=true;
                             break;

@@ -180,7 +180,10 @@ namespace Compact {
 
         #region Rename Events
         private void validateText(object sender, EventArgs e) {
-            ((TextBox)sender).Text = validate(((TextBox)sender).Text);
+            TextBox box = (TextBox)sender;
+            int caret = validate(box.Text.Substring(0, box.SelectionStart)).Length;
+            box.Text = validate(box.Text);
+            box.SelectionStart = caret;
         }
 
         private void cmbFileType_MouseEnter(object sender, EventArgs e) {

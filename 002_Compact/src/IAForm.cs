@@ -438,15 +438,15 @@ namespace Compact
                     Splasher.Status = "Get Configuration Information";
 
                     startDir = Application.StartupPath;
-                    // Edition 3 is the only one that reads the server, port, buffering and JPEG
-                    // quality settings. int.Parse and bool.Parse throw on a missing or malformed
-                    // value, which aborts the rest of startup through the outer catch.
+                    // Every edition reads the JPEG quality; edition 3 alone reads the server, port
+                    // and buffering settings. int.Parse and bool.Parse throw on a missing or
+                    // malformed value, which aborts the rest of startup through the outer catch.
+                    jpegQuality = int.Parse(getSetting("jpegQual"));
                     if (IAver == (Licensing.version)3)
                     {
                         SERVER_NAME = getSetting("ServerName");
                         PORT_NUM = int.Parse(getSetting("PortNum"));
 						mnBuffering.Checked = bool.Parse(getSetting("Buffer"));
-                        jpegQuality = int.Parse(getSetting("jpegQual"));
 
                         charCount = 0;
                         startTime = System.DateTime.Now;

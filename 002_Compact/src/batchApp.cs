@@ -2591,7 +2591,10 @@ namespace Compact
 		/// path separator.
 		/// </summary>
 		private void validateText(object sender, System.EventArgs e){
-			((TextBox)sender).Text = this.validate(((TextBox)sender).Text);
+			TextBox box = (TextBox)sender;
+			int caret = this.validate(box.Text.Substring(0, box.SelectionStart)).Length;
+			box.Text = this.validate(box.Text);
+			box.SelectionStart = caret;
 		}
 
 		/// <summary>

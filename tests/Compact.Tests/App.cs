@@ -63,6 +63,13 @@ namespace Compact.Tests
             Pump();
         }
 
+        // Types the text into a box a key at a time, as the keyboard does (WM_CHAR).
+        public static void Type(TextBox box, string text)
+        {
+            foreach (char c in text)
+                Call(box, "WndProc", Message.Create(box.Handle, 0x0102, (IntPtr)c, IntPtr.Zero));
+        }
+
         public static string NewFolder()
         {
             string dir = Path.Combine(Path.GetTempPath(), "compact-" + Path.GetRandomFileName());

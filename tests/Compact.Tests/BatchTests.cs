@@ -207,7 +207,7 @@ namespace Compact.Tests
             Get<CheckBox>("chkRenameStart").Checked = true;
             Get<NumericUpDown>("numStart").Value = 1;
             Get<CheckBox>("chkFilename").Checked = true;
-            Get<TextBox>("txtFilename").Text = "trip";
+            App.Type(Get<TextBox>("txtFilename"), "tr:ip");
             Get<CheckBox>("chkEndWith").Checked = true;
             Get<NumericUpDown>("numEnds").Value = 8;
             Assert.AreEqual("1trip8", Get<TextBox>("txtPreview").Text);

@@ -182,6 +182,9 @@ namespace Compact.Tests
         // The save dialog's file types, in the order of their filter index.
         private static readonly string[] Formats = { "bmp", "emf", "gif", "jpg", "pcx", "pdf", "png", "tga", "tif", "wbmp", "wmf" };
 
+        // The leading bytes each of those formats begins with (tga: no id, a palette, colour-mapped).
+        private static readonly string[] Leading = { "424D", "01000000", "474946", "FFD8", "0A", "25504446", "89504E47", "000101", "49492A00", "0000", "D7CDC69A" };
+
         private static void Options(saveAsDialog d, string ext)
         {
             switch (ext)
@@ -208,6 +211,7 @@ namespace Compact.Tests
                     () => App.ClickButton(form, "toolBar1", "tbSave", "toolBar1_ButtonClick"));
                 path += "." + ext;
                 Assert.IsTrue(File.Exists(path), path);
+                Assert.AreEqual(Leading[i], BitConverter.ToString(File.ReadAllBytes(path), 0, Leading[i].Length / 2).Replace("-", ""), ext);
                 if (ext == "pdf")
                 {
                     using (PdfDocument pdf = PdfReader.Open(path, PdfDocumentOpenMode.Import))
@@ -281,6 +285,20 @@ namespace Compact.Tests
             Assert.IsNull(view.Image);
             using (Bitmap b = App.Read(Path.Combine(dir, "a.png")))
                 Assert.AreEqual(new Size(30, 40), b.Size);
+        }
+
+        [Test]
+        public void YesInTheSavePromptWritesAJpegAtTheStoredQualityInEveryEdition()
+        {
+            string settings = Path.Combine(Path.GetDirectoryName(typeof(IAForm).Assembly.Location), "settings.xml");
+            int quality = int.Parse(System.Xml.Linq.XElement.Load(settings).Element("jpegQual").Value);
+            string jpg = App.WriteImage(dir, "b.jpg");
+            App.Call(form, "openImage", jpg);
+            App.Click(form, "mnRotateC");
+            MemoryStream expected = new MemoryStream();
+            new Atalasoft.Imaging.Codec.JpegEncoder(quality).Save(expected, view.Image, null);
+            Run(f => Box(f, DialogResult.Yes), () => App.Click(form, "mnClose"));
+            CollectionAssert.AreEqual(expected.ToArray(), File.ReadAllBytes(jpg));
         }
 
         [Test]

@@ -237,8 +237,8 @@ namespace Compact.Tests
         {
             Open();
             TextBox box = Get<TextBox>("txtRename");
-            box.Text = "x:y";
-            Assert.AreEqual("xy", box.Text);
+            App.Type(box, "p:q/r*s");
+            Assert.AreEqual("pqrs", box.Text);
 
             List<string> seen = Rename("a", DialogResult.OK);
             Assert.AreEqual(1, seen.Count);
