@@ -1415,22 +1415,34 @@ namespace Compact
 
 		}
 		#endregion
+		/// <summary>
+		/// The batch jobs run on worker threads, so every change they make to the window's
+		/// controls, and every box they show, runs through here on the window's own thread. Once
+		/// the window is closed there is nothing left to change.
+		/// </summary>
+		private void onWindow(MethodInvoker change){
+			if(!this.IsDisposed){
+				this.Invoke(change);
+			}
+		}
 		private void fncRename(){
 			try{
 				// At least one number must be on, or every file would get the same name. The
 				// second check catches a fixed file name with no number.
 				if(!chkFilename.Checked & !chkRenameStart.Checked & !chkEndWith.Checked){
-					MessageBox.Show("Please select an at least an incremental number, otherwise all file names will be identical", "Filenames must be different", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					onWindow(delegate{ MessageBox.Show("Please select an at least an incremental number, otherwise all file names will be identical", "Filenames must be different", MessageBoxButtons.OK, MessageBoxIcon.Warning); });
 					return;
 				}
 				if(chkFilename.Checked & !chkRenameStart.Checked & !chkEndWith.Checked){
-					MessageBox.Show("Please select an incremental number, otherwise all file names will be identical", "Filenames must be different", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					onWindow(delegate{ MessageBox.Show("Please select an incremental number, otherwise all file names will be identical", "Filenames must be different", MessageBoxButtons.OK, MessageBoxIcon.Warning); });
 					return;
 				}
 				if(lvwSelect.Items.Count > 0){
-					lvwFiles.SuspendLayout();
-					pb1.Maximum = lvwSelect.Items.Count; //as many steps as items in listview
-					pb1.Step = 1;
+					onWindow(delegate{
+						lvwFiles.SuspendLayout();
+						pb1.Maximum = lvwSelect.Items.Count; //as many steps as items in listview
+						pb1.Step = 1;
+					});
 
 					int startFrom = (int)numStart.Value;
 					int endFrom = (int)numEnds.Value;
@@ -1439,7 +1451,7 @@ namespace Compact
 					foreach(ListViewItem myLVI in lvwSelect.Items){
 						myMon.addLine(false, "Renaming: " + myLVI.SubItems[0].Text + "\\" + myLVI.SubItems[1].Text + "\n");
 						myMon.Refresh();
-						pb1.PerformStep();
+						onWindow(pb1.PerformStep);
 						string ori = myLVI.SubItems[0].Text + "\\" + myLVI.SubItems[1].Text;
 						string renFile = "";
 						string newFile;
@@ -1504,10 +1516,12 @@ namespace Compact
 					}
 					myMon.addLine(true, "Finished!");
 					myMon.finish();
-					pb1.Value = 0;
-					lvwFiles.ResumeLayout(true);
-					btnClear_Click(null, null);
-					populateFileView();
+					onWindow(delegate{
+						pb1.Value = 0;
+						lvwFiles.ResumeLayout(true);
+						btnClear_Click(null, null);
+						populateFileView();
+					});
 				}
 			}catch(UnauthorizedAccessException f2){
 				myIaForm.repError("Cannot access file, if the files are on CD, please copy to a local drive and try again", f2.ToString());
@@ -1516,14 +1530,16 @@ namespace Compact
 				myMon.finish();
 				myIaForm.repError("Error in Renaming", f.ToString());
 			}
-			this.Focus();
+			onWindow(delegate{ this.Focus(); });
 		}
 		private void fncRenameAdv(){			
 			try{
 				if(lvwSelect.Items.Count > 0){
-					lvwFiles.SuspendLayout();
-					pb1.Maximum = lvwSelect.Items.Count; //as many steps as items in listview
-					pb1.Step = 1;
+					onWindow(delegate{
+						lvwFiles.SuspendLayout();
+						pb1.Maximum = lvwSelect.Items.Count; //as many steps as items in listview
+						pb1.Step = 1;
+					});
 
 					int startFrom = (int)numAdvStart.Value;
 
@@ -1531,7 +1547,7 @@ namespace Compact
 					foreach(ListViewItem myLVI in lvwSelect.Items){
 						myMon.addLine(false, "Renaming: " + myLVI.SubItems[0].Text + "\\" + myLVI.SubItems[1].Text + "\n");
 						myMon.Refresh();
-						pb1.PerformStep();
+						onWindow(pb1.PerformStep);
 						// Errors are caught per file here, so one failure is reported and the loop
 						// goes on with the next file. The simple rename aborts the whole batch
 						// instead.
@@ -1591,17 +1607,19 @@ namespace Compact
 					}
 					myMon.addLine(true, "Finished!");
 					myMon.finish();
-					pb1.Value = 0;
-					lvwFiles.ResumeLayout(true);
-					btnClear_Click(null, null);
-					populateFileView();
+					onWindow(delegate{
+						pb1.Value = 0;
+						lvwFiles.ResumeLayout(true);
+						btnClear_Click(null, null);
+						populateFileView();
+					});
 				}
 			}catch(UnauthorizedAccessException f2){
 				myIaForm.repError("Cannot access file, if the files are on CD, please copy to a local drive and try again", f2.ToString());
 			}catch(Exception ){
-				MessageBox.Show("Error in Advanced Renaming");
+				onWindow(delegate{ MessageBox.Show("Error in Advanced Renaming"); });
 			}finally{
-				this.Focus();
+				onWindow(delegate{ this.Focus(); });
 			}
 
 		}
@@ -1645,13 +1663,15 @@ namespace Compact
 				}else{
 
 					myMon.Show();
-					pb1.Maximum = lvwSelect.Items.Count; //as many steps as items in listview
-					pb1.Step = 1;
+					onWindow(delegate{
+						pb1.Maximum = lvwSelect.Items.Count; //as many steps as items in listview
+						pb1.Step = 1;
+					});
 					myIaForm.working = working = true;
 					foreach(ListViewItem myLVI in lvwSelect.Items){
 						myMon.addLine(false, "Converting: " + myLVI.SubItems[0].Text + "\\" + myLVI.SubItems[1].Text + "\n");
 						myMon.Refresh();
-						pb1.PerformStep();
+						onWindow(pb1.PerformStep);
 
 						string ori = myLVI.SubItems[0].Text + "\\" + myLVI.SubItems[1].Text; //original file name
 						string newFile = outputDir + "\\" + Path.GetFileNameWithoutExtension(ori) + ext; //new file name
@@ -1677,7 +1697,7 @@ namespace Compact
 						// BnW can be left on by the TIFF or PDF compression choice. It ticks the
 						// box so the image is reduced to 1 bit before a fax encoder sees it.
 						if(BnW){
-							this.chkBnW.Checked = true;
+							onWindow(delegate{ this.chkBnW.Checked = true; });
 						}
 						if(chkBnW.Checked){
 							if(!(convWork.Image.PixelFormat == PixelFormat.Pixel1bppIndexed)){
@@ -1725,14 +1745,16 @@ namespace Compact
 						}
 					}
 					myIaForm.working = working = false;
-					populateFileView();
+					onWindow(populateFileView);
 					if(myIaForm.Renaming()){
 						myIaForm.populateFileView();
 					}
 					myMon.addLine(true, "Finished!");
 					myMon.finish();
-					pb1.Value = 0;
-					btnClear_Click(null, null);
+					onWindow(delegate{
+						pb1.Value = 0;
+						btnClear_Click(null, null);
+					});
 				}
 			
 			}catch(UnauthorizedAccessException f2){
@@ -1744,14 +1766,14 @@ namespace Compact
 					myMon.finish();
 				}
 			}finally{
-				this.Focus();
+				onWindow(delegate{ this.Focus(); });
 			}
 		}
 		private void Combine(){
 			try{
 				PdfMetadata myMet = new PdfMetadata("","","","(www.vendor.example)","Image Anvil 1.0(www.vendor.example)","TELDANO Image Anvil 1.0", DateTime.Now, DateTime.Now);
 
-				DialogResult result;
+				DialogResult result = DialogResult.None;
 
 				switch(cmbOutput.SelectedIndex){
 					case 4:
@@ -1763,29 +1785,33 @@ namespace Compact
 						SFD1.DefaultExt = "*.pdf";
 						break;
 				}
-				result = SFD1.ShowDialog();
 				string outName = "";
-				if(result == System.Windows.Forms.DialogResult.OK){
-					outName = SFD1.FileName;
-				}
-				
-				// This keeps asking for a new name while the chosen file exists and overwrite is
-				// off. Cancel ends the loop, and an empty name then aborts at the next check.
-				while(File.Exists(outName) & (!chkOverwrite.Checked) & result != System.Windows.Forms.DialogResult.Cancel){
-					MessageBox.Show(this, outName + " already exists.", "Overwrite not checked", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				onWindow(delegate{
 					result = SFD1.ShowDialog();
 					if(result == System.Windows.Forms.DialogResult.OK){
 						outName = SFD1.FileName;
 					}
-				}
+				
+					// This keeps asking for a new name while the chosen file exists and overwrite
+					// is off. Cancel ends the loop, and an empty name then aborts at the next check.
+					while(File.Exists(outName) & (!chkOverwrite.Checked) & result != System.Windows.Forms.DialogResult.Cancel){
+						MessageBox.Show(this, outName + " already exists.", "Overwrite not checked", MessageBoxButtons.OK, MessageBoxIcon.Information);
+						result = SFD1.ShowDialog();
+						if(result == System.Windows.Forms.DialogResult.OK){
+							outName = SFD1.FileName;
+						}
+					}
+				});
 
 				if((outName == "")|(result == System.Windows.Forms.DialogResult.Cancel)){
 					return;
 				}
 
 				myMon.Show();
-				pb1.Maximum = lvwSelect.Items.Count; //as many steps as items in listview
-				pb1.Step = 1;
+				onWindow(delegate{
+					pb1.Maximum = lvwSelect.Items.Count; //as many steps as items in listview
+					pb1.Step = 1;
+				});
 
 				// Pages are gathered in a temporary TIFF first. A PDF output is built from that
 				// single multipage file, and a TIFF output is copied from it over the chosen name.
@@ -1797,7 +1823,7 @@ namespace Compact
 				foreach(ListViewItem myLVI in lvwSelect.Items){
 					myMon.addLine(false, "Converting and Combining: " + myLVI.SubItems[0].Text + "\\" + myLVI.SubItems[1].Text + "\n");
 					myMon.Refresh();
-					pb1.PerformStep();
+					onWindow(pb1.PerformStep);
 
 					string ori = myLVI.SubItems[0].Text + "\\" + myLVI.SubItems[1].Text; //original file name
 
@@ -1874,13 +1900,15 @@ namespace Compact
 				File.Delete(savesTo);
 
 				if(chkOpenPDF.Checked){
-					myIaForm.openPdf(outName);
+					onWindow(delegate{ myIaForm.openPdf(outName); });
 				}
 			
 				myMon.addLine(true, "Finished!");
 				myMon.finish();
-				pb1.Value = 0;
-				btnClear_Click(null, null);
+				onWindow(delegate{
+					pb1.Value = 0;
+					btnClear_Click(null, null);
+				});
 			
 			}catch(UnauthorizedAccessException f2){
 				myIaForm.repError("Cannot access file, if the files are on a CD, please copy to a local drive and try again", f2.ToString());
@@ -1901,7 +1929,7 @@ namespace Compact
 				// a lot of memory.
 				GC.Collect();
 				myIaForm.working = working = false;//end combine
-				populateFileView();
+				onWindow(populateFileView);
 				if(myIaForm.Renaming()){
 					myIaForm.populateFileView();
 				}
@@ -1932,7 +1960,7 @@ namespace Compact
 			// BnW is set by the TIFF compression choice, so a fax scheme forces the black and
 			// white box on before the pixel format is checked.
 			if(BnW){
-				this.chkBnW.Checked = true;
+				onWindow(delegate{ this.chkBnW.Checked = true; });
 			}
 			if(chkBnW.Checked){
 				if(!(inputImage.PixelFormat == PixelFormat.Pixel1bppIndexed)){
@@ -1957,11 +1985,11 @@ namespace Compact
 					return TiffCompression.NoCompression;
 				case 1:
 					BnW = true;
-					this.chkBnW.Checked = true;
+					onWindow(delegate{ this.chkBnW.Checked = true; });
 					return TiffCompression.Group3FaxEncoding;
 				case 2:
 					BnW = true;
-					this.chkBnW.Checked = true;
+					onWindow(delegate{ this.chkBnW.Checked = true; });
 					return TiffCompression.Group4FaxEncoding;
 				case 3:
 					BnW = false; 
@@ -1974,7 +2002,7 @@ namespace Compact
 					return TiffCompression.MacintoshPackBits;
 				case 6:
 					BnW = true;
-					this.chkBnW.Checked = true;
+					onWindow(delegate{ this.chkBnW.Checked = true; });
 					return TiffCompression.ModifiedHuffman;
 				case 7:
 					BnW = false;
@@ -2351,7 +2379,8 @@ namespace Compact
 			try{
 				FileStream myFs = new FileStream(lvwFiles.SelectedItems[0].SubItems[0].Text + "\\" + lvwFiles.SelectedItems[0].SubItems[1].Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 				System.Drawing.Image myImg = System.Drawing.Image.FromStream(myFs);
-				this.picPreview.Image = myImg.GetThumbnailImage(getThumbDim(myImg.Size).Width, getThumbDim(myImg.Size).Height, null, IntPtr.Zero);
+				System.Drawing.Image thumb = myImg.GetThumbnailImage(getThumbDim(myImg.Size).Width, getThumbDim(myImg.Size).Height, null, IntPtr.Zero);
+				onWindow(delegate{ this.picPreview.Image = thumb; });
 				myFs.Close();
 			}catch(Exception f){
 				myIaForm.repError("Unable to preview Image", f.ToString());

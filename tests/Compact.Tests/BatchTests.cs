@@ -19,12 +19,14 @@ namespace Compact.Tests
         private Dialogs answers;
         private string dir;
         private readonly List<string> messages = new List<string>();
+        private readonly List<string> fromWorkers = new List<string>();
 
         [SetUp]
         public void Start()
         {
             dir = App.NewFolder();
             messages.Clear();
+            fromWorkers.Clear();
             answers = new Dialogs(Answer);
             form = App.Start(null);
         }
@@ -37,12 +39,15 @@ namespace Compact.Tests
             form.Close();
             answers.Dispose();
             Directory.Delete(dir, true);
+            CollectionAssert.IsEmpty(fromWorkers, "dialogs shown from a worker thread");
         }
 
         // The edition's nag and message boxes close with OK, the folder browser with OK on the
         // path set before it opened, the save dialog with its Save button on the name set before.
+        // Each must have been opened on the window's own thread.
         private DialogResult? Answer(Form f)
         {
+            if (f.InvokeRequired) fromWorkers.Add(f.Text);
             if (f.GetType().Name == "MessageBoxForm")
                 messages.Add(App.Get<string>(f, "msgbox_text"));
             if (f is IALite || f.GetType().Name == "MessageBoxForm")
