@@ -14,6 +14,9 @@ namespace Compact.Tests
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
+        // The settings file that the program reads and writes beside Compact.exe.
+        public static readonly string Settings = Path.Combine(Path.GetDirectoryName(typeof(IAForm).Assembly.Location), "settings.xml");
+
         public static IAForm Start(string file)
         {
             Splasher.Show();

@@ -263,7 +263,7 @@ namespace Compact.Tests
         [Test]
         public void SetSaveDefaultsWritesTheJpegQualityToTheSettings()
         {
-            string settings = Path.Combine(Path.GetDirectoryName(typeof(IAForm).Assembly.Location), "settings.xml");
+            string settings = App.Settings;
             string before = File.Exists(settings) ? File.ReadAllText(settings) : null;
             try
             {
@@ -290,8 +290,7 @@ namespace Compact.Tests
         [Test]
         public void YesInTheSavePromptWritesAJpegAtTheStoredQualityInEveryEdition()
         {
-            string settings = Path.Combine(Path.GetDirectoryName(typeof(IAForm).Assembly.Location), "settings.xml");
-            int quality = int.Parse(System.Xml.Linq.XElement.Load(settings).Element("jpegQual").Value);
+            int quality = int.Parse(System.Xml.Linq.XElement.Load(App.Settings).Element("jpegQual").Value);
             string jpg = App.WriteImage(dir, "b.jpg");
             App.Call(form, "openImage", jpg);
             App.Click(form, "mnRotateC");

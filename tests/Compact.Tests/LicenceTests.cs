@@ -12,7 +12,7 @@ namespace Compact.Tests
     [TestFixture, Apartment(ApartmentState.STA)]
     public class LicenceTests
     {
-        private static readonly string settings = Path.Combine(Path.GetDirectoryName(typeof(IAForm).Assembly.Location), "settings.xml");
+        private static readonly string settings = App.Settings;
         private static readonly string log = Path.GetTempPath() + "log.txt";
         private string saved;
 

@@ -310,7 +310,7 @@ namespace Compact.Tests
         [Test]
         public void BufferingShowsTheNextImageFromMemory()
         {
-            string settings = Path.Combine(Path.GetDirectoryName(typeof(IAForm).Assembly.Location), "settings.xml");
+            string settings = App.Settings;
             string saved = File.ReadAllText(settings);
             try
             {

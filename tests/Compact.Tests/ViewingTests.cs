@@ -32,7 +32,7 @@ namespace Compact.Tests
         public void SetUp()
         {
             dir = App.NewFolder();
-            settings = Path.Combine(Path.GetDirectoryName(typeof(IAForm).Assembly.Location), "settings.xml");
+            settings = App.Settings;
             savedSettings = File.ReadAllText(settings);
             boxes.Clear();
             boxAnswer = DialogResult.OK;
