@@ -12,7 +12,8 @@ namespace Compact
         /// <summary>
         /// Each path segment of 8 or more characters becomes its first 6 characters plus "~1", so
         /// "Documents" becomes "Docume~1". Shorter segments are kept as they are. The extension is
-        /// split off first and added back after a "." at the end.
+        /// split off first and added back after a "." at the end; a file name without one is
+        /// shortened whole.
         /// </summary>
         public string fncMakeDosCompatible(string inputString)
         {
@@ -25,7 +26,9 @@ namespace Compact
             char[] delimiter = delimStr.ToCharArray();
 
             extensionTemp = fncGetExtension(inputString);
-            string[] temp = fncRemoveExt(inputString).TrimEnd('.').Split(delimiter);
+            if (extensionTemp == inputString | extensionTemp.Contains("\\"))
+                extensionTemp = "";
+            string[] temp = (extensionTemp == "" ? inputString : fncRemoveExt(inputString).TrimEnd('.')).Split(delimiter);
             foreach (string tmp in temp)
             {
                 if (tmp.Length >= 8)
@@ -46,7 +49,7 @@ namespace Compact
                 tempString2 = tempString2.Remove(tempString2.Length - 1, 1);
             }
 
-            tempString = tempString2 + "." + extensionTemp;
+            tempString = extensionTemp == "" ? tempString2 : tempString2 + "." + extensionTemp;
             return tempString;
         }
 

@@ -19,6 +19,7 @@ namespace Compact.Tests
             Assert.AreEqual("C:\\data\\a.b.", lib.fncRemoveExt("C:\\data\\a.b.txt"));
             Assert.AreEqual("", lib.fncRemoveExt("noext"));
             Assert.AreEqual("C:\\Docume~1\\abc.txt", lib.fncMakeDosCompatible("C:\\Documents\\abc.txt"));
+            Assert.AreEqual("C:\\Docume~1\\abc", lib.fncMakeDosCompatible("C:\\Documents\\abc"));
         }
 
         [Test]
