@@ -524,9 +524,8 @@ namespace Compact
                             Saved = true;
                         }
                     }
-                    // This is a separate check, not an else, so when buffering is on but nothing
-                    // is buffered the file is read here instead.
-                    if(!buffer || !mnBuffering.Checked)
+                    // Without the renamer, buffering or a buffered image the file is read here.
+                    else
                     {
                         View1.Open(currFile);
                         Saved = true;
@@ -743,6 +742,9 @@ namespace Compact
 
                 }
                 sbd.Dispose();
+                // The cropped copy was made for the dialog's preview alone.
+                if(recSelect1.Active)
+                    im.Dispose();
             }
             catch(Exception e)
             {
@@ -810,8 +812,6 @@ namespace Compact
                     SaveOption(false, null);
                 }
 
-                currFile = "";
-
                 recSelect1.Active = false;
 
                 AtalaImage img = null;
@@ -829,9 +829,14 @@ namespace Compact
                         mnScan_Click(this, null);
                         return;
                     }
+                    else
+                    {
+                        // Cancel leaves the current image and file as they were.
+                        nisd.Dispose();
+                        return;
+                    }
 
-                // On Cancel img is still null, so the view is cleared and the empty view is marked
-                // unsaved.
+                currFile = "";
                 View1.Image = img;
                 nisd.Dispose();
                 Saved = false;

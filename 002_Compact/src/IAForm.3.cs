@@ -379,6 +379,7 @@ namespace Compact {
                         // The annotation gets PastedImageMenu as its context menu, so the pasted
                         // image can be acted on from there.
                         Atalasoft.Imaging.Annotate.EmbeddedImageAnnotation Newannotation = new Atalasoft.Imaging.Annotate.EmbeddedImageAnnotation(newImage.GetBitmap());
+                        newImage.Dispose();
                         Newannotation.ContextMenu = PastedImageMenu;
                         View1.Annotations.CurrentLayer.Add(Newannotation);
                         View1.Annotations.InteractMode=Atalasoft.Imaging.Annotate.AnnotateInteractMode.Author;

@@ -95,9 +95,12 @@ namespace Compact
 						{
 							this.View1.Images.Add(AI);
 						}
-						// The resized set replaces every page, and the view resets to the first
-						// page. pageNum is not reset here.
+						// The resized set replaces every page, and the view and pageNum reset to
+						// the first page. Pages is counted again, as after an insert.
+						this.pageNum = 0;
+						this.Pages = View1.Images.Count;
 						this.View1.Images.Current = this.View1.Images[0];
+						this.UpdateStatus();
 						View1_ImageChanged(this, null);
                         View1.Refresh();
 					}
@@ -687,12 +690,11 @@ namespace Compact
 				return;
 
 			PageNum pg = new PageNum(Pages, "Go To Page:");
-			pg.ShowDialog();
 
-			// The dialog's value is 1-based and pageNum is 0-based, so page 3 becomes index 2. The
-			// dialog result is not checked, so a cancelled dialog still jumps to whatever value
-			// numPage holds.
-			this.pageNum = (int) pg.numPage.Value-1;
+			// The dialog's value is 1-based and pageNum is 0-based, so page 3 becomes index 2. A
+			// cancelled dialog stays on the current page.
+			if (pg.ShowDialog() == DialogResult.OK)
+				this.pageNum = (int) pg.numPage.Value-1;
 			pg.Dispose();
 			this.View1.Images.Current = this.View1.Images[pageNum];
 

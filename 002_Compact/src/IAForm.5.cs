@@ -80,17 +80,17 @@ namespace Compact
             // The dialog is given the page count; its numPage value is 1-based, hence the minus
             // one on insert.
             PageNum p = new PageNum(Pages, "Move To:");
-            p.ShowDialog();
+            if (p.ShowDialog() != DialogResult.OK)
+                return;
             // The image is kept in a local before Remove so it can be reinserted at the chosen
             // position.
             AtalaImage img = View1.Images.Current;
             View1.Images.Remove(View1.Images.Current);
-            // The dialog result is not checked, so the insert happens with whatever value numPage
-            // holds when the dialog closes.
             View1.Images.Insert(((int)(p.numPage.Value)) - 1, img);
-            // pageNum is not changed here, so after the move the view shows whatever page now sits
-            // at the old index, not necessarily the moved one.
+            // The view follows the moved page to its new place.
+            pageNum = ((int)(p.numPage.Value)) - 1;
             View1.Images.Current = View1.Images[pageNum];
+            UpdateStatus();
             Saved = false;
         }
 
@@ -212,7 +212,7 @@ namespace Compact
                         lvwFiles.Items[0].Selected = true;
                     }
 
-                    openFileDialog.InitialDirectory = saveFileDialog.InitialDirectory = fbd1.SelectedPath;
+                    openFileDialog.InitialDirectory = saveFileDialog.InitialDirectory = CurrentDir;
                 }
 
                 //Open Renamer stuff
@@ -294,6 +294,7 @@ namespace Compact
             try
             {
                 FileStream fs = File.Open("raa.txt", FileMode.Open, FileAccess.Read);
+                fs.Close();
             }
             catch (System.NullReferenceException a)
             {
@@ -612,15 +613,14 @@ namespace Compact
                 if (!Saved)
                     SaveOption(true, e);
                 // Enterprise builds with a live connection report character count and session
-                // length, then disconnect.
-                if (IAver == version.Pro && connected)
+                // length, then disconnect, unless the save prompt cancelled the close.
+                if (IAver == version.Pro && connected && !e.Cancel)
                 {
                     TimeSpan diff;
                     diff = System.DateTime.Now.Subtract(startTime);
                     reportStr[0] = charCount.ToString();
-                    // Hours comes from TimeSpan.Hours, which excludes whole days, so a session
-                    // over 24 hours is under-reported.
-                    reportStr[1] = diff.Hours.ToString();
+                    // Whole hours of the session, days included.
+                    reportStr[1] = ((int)diff.TotalHours).ToString();
                     reportStr[2] = diff.Minutes.ToString();
                     reportStr[3] = diff.Seconds.ToString();
                     report = reportStr[0] + " Characters, Hours: " + reportStr[1] + ", Minutes: " + reportStr[2] + ", Seconds: " + reportStr[3];

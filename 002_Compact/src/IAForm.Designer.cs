@@ -374,7 +374,7 @@ namespace Compact
             // mnScan
             // 
             this.mnScan.Index = 1;
-            this.mnScan.Shortcut = System.Windows.Forms.Shortcut.CtrlS;
+            this.mnScan.Shortcut = System.Windows.Forms.Shortcut.CtrlShiftS;
             this.mnScan.Text = "Sc&an";
             this.mnScan.Click += new System.EventHandler(this.mnScan_Click);
             // 

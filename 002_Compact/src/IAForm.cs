@@ -393,9 +393,9 @@ namespace Compact
 			connected = false;
             counter = false;
 			counterInt = 0;
-            // The inner catch swallows every startup exception, so a missing resource or a bad
-            // setting value leaves the form half initialised without any message. The outer
-            // finally guarantees the splash screen closes whether or not startup succeeded.
+            // The inner catch reports any startup exception, such as a missing resource or a bad
+            // setting value, which leaves the form half initialised. The outer finally
+            // guarantees the splash screen closes whether or not startup succeeded.
             try
             {
                 try
@@ -440,7 +440,7 @@ namespace Compact
                     startDir = Application.StartupPath;
                     // Every edition reads the JPEG quality; edition 3 alone reads the server, port
                     // and buffering settings. int.Parse and bool.Parse throw on a missing or
-                    // malformed value, which aborts the rest of startup through the outer catch.
+                    // malformed value, which aborts the rest of startup through the catch below.
                     jpegQuality = int.Parse(getSetting("jpegQual"));
                     if (IAver == (Licensing.version)3)
                     {
@@ -509,9 +509,9 @@ namespace Compact
                         }
                     }
                 }//try
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    repError("Error starting up, please check the settings in " + settingsFile(), ex.ToString());
                 }//catch
             }//try
             finally

@@ -8,6 +8,7 @@ namespace Compact
         public System.Windows.Forms.NumericUpDown numPage;
         private System.Windows.Forms.Label lblOf;
         private System.Windows.Forms.Button btnOk;
+        private System.Windows.Forms.Button btnCancel;
 
         public PageNum(int pageCount, string caption)
         {
@@ -23,6 +24,7 @@ namespace Compact
             this.numPage = new System.Windows.Forms.NumericUpDown();
             this.lblOf = new System.Windows.Forms.Label();
             this.btnOk = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.numPage)).BeginInit();
             this.SuspendLayout();
             this.lblCaption.Location = new System.Drawing.Point(12, 15);
@@ -40,14 +42,21 @@ namespace Compact
             this.lblOf.Size = new System.Drawing.Size(60, 16);
             this.lblOf.TabIndex = 2;
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.btnOk.Location = new System.Drawing.Point(141, 44);
+            this.btnOk.Location = new System.Drawing.Point(60, 44);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new System.Drawing.Size(75, 23);
             this.btnOk.TabIndex = 3;
             this.btnOk.Text = "&OK";
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnCancel.Location = new System.Drawing.Point(141, 44);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.TabIndex = 4;
+            this.btnCancel.Text = "&Cancel";
             this.AcceptButton = this.btnOk;
-            this.CancelButton = this.btnOk;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(228, 77);
+            this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOk);
             this.Controls.Add(this.lblOf);
             this.Controls.Add(this.numPage);

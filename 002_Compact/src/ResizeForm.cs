@@ -613,9 +613,15 @@ namespace Compact
 				if(radPixels.Checked)
 				{				
 					// Width is derived from the current height and truncated, with a minimum of 1,
-					// so the pixel width never drops to 0.
+					// so the pixel width never drops to 0. At the 100000 cap the height is
+					// recomputed to keep the ratio, as in numHeight_Click.
 					int newWidth = (int)((double)numHeight.Value * proportion);
-					if (newWidth > 1)
+					if (newWidth > 100000)
+					{
+						numWidth.Value = 100000;
+						numHeight.Value = (int)(100000 / proportion);
+					}
+					else if (newWidth > 1)
 						numWidth.Value = newWidth;
 					else numWidth.Value = 1;
 				}

@@ -1530,7 +1530,10 @@ namespace Compact
 				myMon.finish();
 				myIaForm.repError("Error in Renaming", f.ToString());
 			}
-			onWindow(delegate{ this.Focus(); });
+			// A failed file ends the loop early, so the flags and the list's layout are reset here
+			// too.
+			myIaForm.working = working = false;
+			onWindow(delegate{ lvwFiles.ResumeLayout(true); this.Focus(); });
 		}
 		private void fncRenameAdv(){			
 			try{
@@ -1678,10 +1681,10 @@ namespace Compact
 
 						convWork.Open(ori);
 
-						// When the output path equals the input and overwrite is off, "(2)" is
-						// added to the name. With overwrite on, the file is saved over its own
-						// source, which was opened just above.
-						if((ori == newFile)){
+						// When the output path equals the input or another file, and overwrite is
+						// off, "(2)" is added to the name. With overwrite on, the file is saved over
+						// it, even over its own source, which was opened just above.
+						if((ori == newFile) | File.Exists(newFile)){
 							if(!chkOverwrite.Checked){
 								myMon.addLine(true, "Ouput file name is identical to input file name, appending '(2)' to file name\n");
 								newFile = outputDir + "\\" + Path.GetFileNameWithoutExtension(ori) + "(2)" + ext;
@@ -1758,8 +1761,10 @@ namespace Compact
 				}
 			
 			}catch(UnauthorizedAccessException f2){
+				myIaForm.working = working = false;
 				myIaForm.repError("Cannot access file, if the files are on CD, please copy to a local drive and try again", f2.ToString());
 			}catch(Exception f){
+				myIaForm.working = working = false;
 				myIaForm.repError("Error Converting", f.ToString());
 				if(myMon.Enabled){
 					myMon.addLine(true, "Error Converting File: " + f.ToString() + "\n\n");
@@ -1846,21 +1851,15 @@ namespace Compact
 					// combined PDF is taken from this first image only.
 					if(myLVI.Index == 0){
 						myEnc.Append = false;
-						FileStream fs = new FileStream(savesTo, FileMode.Create, FileAccess.ReadWrite);
-						myEnc.Save(fs, newImage, null);
-						pdfDims = newImage.Size;
-						fs.Close();
+						using(FileStream fs = new FileStream(savesTo, FileMode.Create, FileAccess.ReadWrite)){
+							myEnc.Save(fs, newImage, null);
+							pdfDims = newImage.Size;
+						}
 					}else{
 						myEnc.Append = true;
-						FileStream fs = new FileStream(savesTo, FileMode.Open, FileAccess.ReadWrite);
-						myEnc.Save(fs, newImage, null);
-						fs.Close();
-					}
-
-					//4) Delete original file -------------------------------------------------------------------------
-					if(!this.chkKeep.Checked){
-						File.SetAttributes(ori, FileAttributes.Normal);
-						File.Delete(ori);
+						using(FileStream fs = new FileStream(savesTo, FileMode.Open, FileAccess.ReadWrite)){
+							myEnc.Save(fs, newImage, null);
+						}
 					}
 					newImage.Dispose();
 				}
@@ -1898,6 +1897,18 @@ namespace Compact
 				}
 				// The temporary page file is always removed once the final output exists.
 				File.Delete(savesTo);
+
+				//4) Delete original files, only now that the combined output exists ------------------
+				if(!this.chkKeep.Checked){
+					foreach(ListViewItem myLVI in lvwSelect.Items){
+						string ori = myLVI.SubItems[0].Text + "\\" + myLVI.SubItems[1].Text;
+						// An original that the output was written over is the output now.
+						if(Path.GetFullPath(ori) != Path.GetFullPath(outName)){
+							File.SetAttributes(ori, FileAttributes.Normal);
+							File.Delete(ori);
+						}
+					}
+				}
 
 				if(chkOpenPDF.Checked){
 					onWindow(delegate{ myIaForm.openPdf(outName); });
@@ -2346,6 +2357,15 @@ namespace Compact
 				case 4:
 					this.BnW = false;
 					break;
+				case 5:
+					this.BnW = false;
+					break;
+				case 6:
+					this.BnW = true;
+					break;
+				case 7:
+					this.BnW = false;
+					break;
 			}
 		}
 		/// <summary>
@@ -2377,11 +2397,11 @@ namespace Compact
 		}
 		private void previewPic(){
 			try{
-				FileStream myFs = new FileStream(lvwFiles.SelectedItems[0].SubItems[0].Text + "\\" + lvwFiles.SelectedItems[0].SubItems[1].Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-				System.Drawing.Image myImg = System.Drawing.Image.FromStream(myFs);
-				System.Drawing.Image thumb = myImg.GetThumbnailImage(getThumbDim(myImg.Size).Width, getThumbDim(myImg.Size).Height, null, IntPtr.Zero);
-				onWindow(delegate{ this.picPreview.Image = thumb; });
-				myFs.Close();
+				using(FileStream myFs = new FileStream(lvwFiles.SelectedItems[0].SubItems[0].Text + "\\" + lvwFiles.SelectedItems[0].SubItems[1].Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+				using(System.Drawing.Image myImg = System.Drawing.Image.FromStream(myFs)){
+					System.Drawing.Image thumb = myImg.GetThumbnailImage(getThumbDim(myImg.Size).Width, getThumbDim(myImg.Size).Height, null, IntPtr.Zero);
+					onWindow(delegate{ this.picPreview.Image = thumb; });
+				}
 			}catch(Exception f){
 				myIaForm.repError("Unable to preview Image", f.ToString());
 			}
@@ -2468,11 +2488,10 @@ namespace Compact
 			try{
 				if((lvwSelect.SelectedItems.Count > 0) & this.chkPreview.Checked){
 					ListViewItem myItem = (ListViewItem)lvwSelect.SelectedItems[0].Clone();
-					FileStream myFs = new FileStream(myItem.SubItems[0].Text + "\\" + myItem.SubItems[1].Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-					System.Drawing.Image myImg = System.Drawing.Image.FromStream(myFs);
-					this.picPreview.Image = myImg.GetThumbnailImage(getThumbDim(myImg.Size).Width, getThumbDim(myImg.Size).Height, null, IntPtr.Zero);
-					myFs.Flush();
-					myFs.Close();
+					using(FileStream myFs = new FileStream(myItem.SubItems[0].Text + "\\" + myItem.SubItems[1].Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+					using(System.Drawing.Image myImg = System.Drawing.Image.FromStream(myFs)){
+						this.picPreview.Image = myImg.GetThumbnailImage(getThumbDim(myImg.Size).Width, getThumbDim(myImg.Size).Height, null, IntPtr.Zero);
+					}
 				}
 			}catch(Exception f){
 				myIaForm.repError("Error in Selected Index Changed (lvwSelect)", f.ToString());

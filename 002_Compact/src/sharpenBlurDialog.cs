@@ -624,6 +624,11 @@ namespace Compact
 			// numRed
 			// 
 			this.numRed.Location = new System.Drawing.Point(88, 112);
+			this.numRed.Minimum = new System.Decimal(new int[] {
+																 1,
+																 0,
+																 0,
+																 0});
 			this.numRed.Name = "numRed";
 			this.numRed.Size = new System.Drawing.Size(56, 21);
 			this.numRed.TabIndex = 1;

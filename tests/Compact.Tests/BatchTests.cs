@@ -273,6 +273,19 @@ namespace Compact.Tests
             Assert.AreEqual(PixelFormat.Pixel1bppIndexed, Read(Path.Combine(outDir, "pic.tif")).Image.PixelFormat);
             Assert.AreEqual(PixelFormat.Pixel8bppGrayscale, Read(Path.Combine(outDir, "pic.png")).Image.PixelFormat);
             Assert.AreEqual(0, Files(dir).Length);
+
+            App.WriteImage(dir, "pic.png", 40, 30);
+            Get<ComboBox>("cmbOutput").SelectedIndex = 4;
+            Get<ComboBox>("cmbTiff").SelectedIndex = 1;
+            Get<ComboBox>("cmbTiff").SelectedIndex = 7;
+            Get<CheckBox>("chkBnW").Checked = false;
+            Get<CheckBox>("chkKeep").Checked = true;
+            App.Get<FolderBrowserDialog>(batch, "fbd1").SelectedPath = dir;
+            Press("btnDirectory");
+            Press("btnAddAll");
+            Run();
+            Assert.AreEqual(PixelFormat.Pixel1bppIndexed, Read(Path.Combine(outDir, "pic.tif")).Image.PixelFormat);
+            Assert.AreNotEqual(PixelFormat.Pixel1bppIndexed, Read(Path.Combine(outDir, "pic(2).tif")).Image.PixelFormat);
             Directory.Delete(outDir, true);
         }
 
@@ -319,6 +332,34 @@ namespace Compact.Tests
             Press("btnStart");
             Wait(() => Saw("Error Converting"));
             CollectionAssert.AreEqual(new[] { "a.bmp", "a.png", "b.png", "c.png" }, Files(dir));
+            Wait(() => !App.Get<bool>(batch, "working") && !form.working);
+
+            Press("btnClear");
+            messages.Clear();
+            Get<CheckBox>("chkKeep").Checked = false;
+            Get<ComboBox>("cmbOutput").SelectedIndex = 4;
+            Get<CheckBox>("chkCombine").Checked = true;
+            Get<SaveFileDialog>("SFD1").FileName = Path.Combine(dir, "all.tif");
+            Add("a.png", "b.png");
+            Press("btnStart");
+            Wait(() => Saw("Error Converting"));
+            Assert.IsTrue(File.Exists(Path.Combine(dir, "a.png")));
+        }
+
+        [Test]
+        public void SimpleRenameStopsAtATakenNameAndFreesTheList()
+        {
+            App.WriteImage(dir, "a.png");
+            App.WriteImage(dir, "1x.png");
+            Open("mnBR");
+            Get<CheckBox>("chkRenameStart").Checked = true;
+            Get<NumericUpDown>("numStart").Value = 1;
+            Get<CheckBox>("chkFilename").Checked = true;
+            Get<TextBox>("txtFilename").Text = "x";
+            Add("a.png");
+            Press("btnStart");
+            Wait(() => Saw("Error in Renaming"));
+            Wait(() => !App.Get<bool>(batch, "working") && !form.working);
         }
 
         [Test]

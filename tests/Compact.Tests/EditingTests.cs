@@ -143,7 +143,7 @@ namespace Compact.Tests
         }
 
         [Test]
-        public void NewGivesAWhiteCanvasOfTheChosenSizeAndCancelEmptiesTheView()
+        public void NewGivesAWhiteCanvasOfTheChosenSizeAndCancelKeepsTheView()
         {
             Run(f => Press<NewImageSizeDialog>(f, "btnOk", d => { App.Get<NumericUpDown>(d, "numWidth").Value = 120; App.Get<NumericUpDown>(d, "numHeight").Value = 80; })
                 ?? Box(f, DialogResult.No),
@@ -151,7 +151,8 @@ namespace Compact.Tests
             Assert.AreEqual(new Size(120, 80), view.Image.Size);
             AssertColor(Color.White, view.Image.GetPixelColor(60, 40));
             Run(f => Press<NewImageSizeDialog>(f, "btnCancel") ?? Box(f, DialogResult.No), () => App.Click(form, "mnNew"));
-            Assert.IsNull(view.Image);
+            Assert.AreEqual(new Size(120, 80), view.Image.Size);
+            Assert.IsTrue(Saved);
         }
 
         [Test]
@@ -428,6 +429,20 @@ namespace Compact.Tests
             Run(f => Press<ResizeForm>(f, "btnResize", d => App.Get<NumericUpDown>(d, "num1").Value = 300), () => App.Click(form, "mnResize"));
             Assert.AreEqual(new Size(60, 45), view.Image.Size);
             AddPages(new Size(30, 30));
+            Exception thrown = null;
+            decimal width = 0;
+            Run(f => Press<ResizeForm>(f, "btnCancel", d =>
+            {
+                App.Get<CheckBox>(d, "chkAdv").Checked = true;
+                App.Get<RadioButton>(d, "radPixels").Checked = true;
+                App.Get<CheckBox>(d, "chkConstProp").Checked = false;
+                App.Get<NumericUpDown>(d, "numHeight").Value = 90000;
+                try { App.Get<CheckBox>(d, "chkConstProp").Checked = true; } catch (Exception ex) { thrown = ex; }
+                width = App.Get<NumericUpDown>(d, "numWidth").Value;
+            }), () => App.Click(form, "mnResize"));
+            Assert.IsNull(thrown);
+            Assert.AreEqual(100000, width);
+            App.Click(form, "mnNext");
             Run(f => Press<ResizeForm>(f, "btnResize", d =>
             {
                 App.Get<CheckBox>(d, "chkAdv").Checked = true;
@@ -441,6 +456,9 @@ namespace Compact.Tests
             Assert.AreEqual(2, view.Images.Count);
             Assert.AreEqual(new Size(120, 90), view.Images[0].Size);
             Assert.AreEqual(new Size(120, 90), view.Images[1].Size);
+            Assert.AreEqual("Page 1 of 2", App.Get<StatusBarPanel>(form, "stbPanel3").Text);
+            App.Click(form, "mnNext");
+            Assert.AreSame(view.Images[1], view.Image);
         }
 
         [Test]
@@ -449,11 +467,14 @@ namespace Compact.Tests
             string b = App.WriteImage(dir, "b.png", 16, 12), c = App.WriteImage(dir, "c.png", 24, 24);
             Run(f => Press<CustomDialog>(f, "btn1") ?? FileAs(f, b), () => App.Click(form, "mnInsert"));
             Assert.AreEqual(new Size(16, 12), view.Images[1].Size);
+            Run(f => Press<PageNum>(f, "btnCancel", d => d.numPage.Value = 2), () => App.Click(form, "mnMove"));
+            Assert.AreEqual(new Size(40, 30), view.Images[0].Size);
             Run(f => Press<PageNum>(f, "btnOk", d => d.numPage.Value = 2), () => App.Click(form, "mnMove"));
             Assert.AreEqual(new Size(16, 12), view.Images[0].Size);
-            Assert.AreEqual(new Size(40, 30), view.Images[1].Size);
+            Assert.AreSame(view.Images[1], view.Image);
+            Assert.AreEqual("Page 2 of 2", App.Get<StatusBarPanel>(form, "stbPanel3").Text);
             Run(f => Press<CustomDialog>(f, "btn1") ?? FileAs(f, c), () => App.Click(form, "mnReplace"));
-            Assert.AreEqual(new Size(24, 24), view.Image.Size);
+            Assert.AreEqual(new Size(24, 24), view.Images[1].Size);
             string tif = Path.Combine(dir, "page.tif"), jpg = Path.Combine(dir, "page.jpg");
             Run(f => FileAs(f, tif), () => App.Click(form, "mnExtract"));
             Run(f => FileAs(f, jpg), () => App.Click(form, "mnExtractJpg"));
@@ -462,7 +483,7 @@ namespace Compact.Tests
                 Assert.AreEqual(new Size(24, 24), bmp.Size);
             App.Click(form, "mnRemove");
             Assert.AreEqual(1, view.Images.Count);
-            Assert.AreEqual(new Size(40, 30), view.Image.Size);
+            Assert.AreEqual(new Size(16, 12), view.Image.Size);
             Assert.AreEqual("Page 1 of 1", App.Get<StatusBarPanel>(form, "stbPanel3").Text);
         }
 

@@ -92,7 +92,15 @@ namespace Compact.Tests
             Setting("PortNum", ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
             IAForm form = StartPro();
             Assert.IsTrue(App.Get<bool>(form, "connected"));
-            form.Close();
+            App.Get<Atalasoft.Imaging.Annotate.AnnotateViewer>(form, "View1").Image = new Atalasoft.Imaging.AtalaImage(8, 8, Atalasoft.Imaging.PixelFormat.Pixel24bppBgr, System.Drawing.Color.Red);
+            App.Set(form, "Saved", false);
+            using (Dialogs.MessageBoxes(DialogResult.Cancel))
+                form.Close();
+            Thread.Sleep(500);
+            Assert.IsTrue(form.Visible);
+            lock (output) Assert.AreEqual("", output.ToString());
+            using (Dialogs.MessageBoxes(DialogResult.No))
+                form.Close();
             string received = "";
             for (int i = 0; i < 100 && !received.Contains("DISCONNECT"); i++)
             {

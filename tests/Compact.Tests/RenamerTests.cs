@@ -330,6 +330,9 @@ namespace Compact.Tests
                 Assert.AreSame(next, Get<AnnotateViewer>("View1").Image);
                 Assert.AreEqual("c.jpg", Shown());
                 Until(() => Get<AtalaImage>("imageBuffer") != next);
+                App.Click(form, "mnRenamer");
+                App.Call(form, "openImage", Path.Combine(dir, "new.png"));
+                Assert.AreEqual(40, Get<AnnotateViewer>("View1").Image.Width);
             }
             finally
             {

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Atalasoft.Imaging.Annotate;
@@ -21,6 +22,24 @@ namespace Compact.Tests
                 Assert.AreEqual("Page 1 of 1", App.Get<StatusBarPanel>(form, "stbPanel3").Text);
                 Assert.AreEqual(Licensing.version.Unlicensed, form.IAver);
                 form.Close();
+            }
+        }
+
+        [Test]
+        public void AMalformedSettingIsReportedAtStart()
+        {
+            string saved = File.ReadAllText(App.Settings);
+            try
+            {
+                File.WriteAllText(App.Settings, saved.Replace("<jpegQual>", "<jpegQual>x"));
+                string shown = "";
+                using (new Dialogs(f => { if (f.GetType().Name != "MessageBoxForm") return null; shown += App.Get<string>(f, "msgbox_text"); return DialogResult.OK; }))
+                    App.Start("").Close();
+                StringAssert.Contains("settings", shown);
+            }
+            finally
+            {
+                File.WriteAllText(App.Settings, saved);
             }
         }
     }
