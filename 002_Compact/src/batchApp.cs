@@ -1684,7 +1684,7 @@ namespace Compact
 						// When the output path equals the input or another file, and overwrite is
 						// off, "(2)" is added to the name. With overwrite on, the file is saved over
 						// it, even over its own source, which was opened just above.
-						if((ori == newFile) | File.Exists(newFile)){
+						if(File.Exists(newFile)){
 							if(!chkOverwrite.Checked){
 								myMon.addLine(true, "Ouput file name is identical to input file name, appending '(2)' to file name\n");
 								newFile = outputDir + "\\" + Path.GetFileNameWithoutExtension(ori) + "(2)" + ext;
