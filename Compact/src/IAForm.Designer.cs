@@ -11,7 +11,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
-using Atalasoft.DotImage.PdfInternal;
+using Atalasoft.Imaging.Codec.Pdf;
 using System.Diagnostics;
 
 namespace Compact

@@ -9,8 +9,7 @@ using Atalasoft.Twain;
 using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.ImageProcessing;
 using Atalasoft.Imaging.Annotate;
-using Atalasoft.Annotate;
-using Atalasoft.Imaging.ImagingEffects;
+using Atalasoft.Imaging.ImageProcessing.Effects;
 using Atalasoft.Imaging.WinControls;
 
 namespace Compact

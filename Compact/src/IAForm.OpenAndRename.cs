@@ -22,10 +22,8 @@ using Atalasoft.Imaging.WinControls.Tools;
 using Atalasoft.Imaging.Codec.Pdf;
 
 using Atalasoft.Imaging.Annotate;
-using Atalasoft.Imaging.DocumentTools;
 using Atalasoft.Imaging.Printing;
 
-using Atalasoft.DotAnnotate;
 using Atalasoft.Twain;
 
 using Licensing;

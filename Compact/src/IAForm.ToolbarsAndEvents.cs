@@ -15,7 +15,7 @@ using Atalasoft.Imaging.ImageProcessing.Correction;
 using Atalasoft.Imaging.ImageProcessing.Document;
 using Atalasoft.Imaging.ImageProcessing.Effects;
 using Atalasoft.Imaging.ImageProcessing.Filters;
-using Atalasoft.Imaging.ImageProcessing.Rotate;
+using Atalasoft.Imaging.ImageProcessing.Transforms;
 using Atalasoft.Imaging.WinControls;
 using Atalasoft.Imaging.ImageProcessing;
 using Atalasoft.Imaging.Codec;

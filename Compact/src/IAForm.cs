@@ -11,13 +11,13 @@ namespace Compact
 	using Atalasoft.Imaging;
     using Atalasoft.Imaging.ImageProcessing;
     using Atalasoft.Imaging.ImageProcessing.Color;
-    using Atalasoft.Imaging.ImageProcessing.Channel;
-    using Atalasoft.Imaging.ImageProcessing.Transform;
+    using Atalasoft.Imaging.ImageProcessing.Channels;
+    using Atalasoft.Imaging.ImageProcessing.Transforms;
     using Atalasoft.Imaging.ImageProcessing.Document;
     using Atalasoft.Imaging.ImageProcessing.Effects;
 	using Atalasoft.Imaging.WinControls;
 
-    using Atalasoft.Imaging.AtalaDraw;
+    using Atalasoft.Imaging.Drawing;
     using Atalasoft.Imaging.Annotate;
     using Atalasoft.Imaging.Annotate.Interactive;
 	using Atalasoft.Imaging.Annotate.Designer;

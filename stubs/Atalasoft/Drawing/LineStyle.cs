@@ -6,10 +6,3 @@ namespace Atalasoft.Imaging.Drawing
         CustomDash
     }
 }
-
-namespace Atalasoft.Imaging.AtalaDraw
-{
-    internal static class Placeholder
-    {
-    }
-}

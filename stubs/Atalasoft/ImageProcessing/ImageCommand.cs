@@ -195,11 +195,3 @@ namespace Atalasoft.Imaging.ImageProcessing
         }
     }
 }
-
-namespace Atalasoft.Imaging.ImageProcessing.Adjustments { internal static class ImageProcessingNamespace { } }
-namespace Atalasoft.Imaging.ImageProcessing.Color { internal static class ImageProcessingNamespace { } }
-namespace Atalasoft.Imaging.ImageProcessing.Channel { internal static class ImageProcessingNamespace { } }
-namespace Atalasoft.Imaging.ImageProcessing.Conversion { internal static class ImageProcessingNamespace { } }
-namespace Atalasoft.Imaging.ImageProcessing.Correction { internal static class ImageProcessingNamespace { } }
-namespace Atalasoft.Imaging.ImageProcessing.Rotate { internal static class ImageProcessingNamespace { } }
-namespace Atalasoft.Imaging.ImageProcessing.Transform { internal static class ImageProcessingNamespace { } }

@@ -11,10 +11,3 @@ namespace Atalasoft.Imaging.WinControls
         public string Title { set { dialog.Title = value; } }
     }
 }
-
-namespace Atalasoft.Imaging.WinControls.Tools
-{
-    internal static class Placeholder
-    {
-    }
-}
