@@ -68,9 +68,7 @@ namespace Compact {
                             Ext="pdf";
                             // Alpha is flattened onto white before a pdf save, so transparent
                             // areas come out white rather than undefined.
-                            Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand cmd3;
-                            cmd3 = new Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand(Color.White);
-                            View1.ApplyCommand(cmd3);
+                            View1.ApplyCommand(new Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand(Color.White));
                             break;
                         case 7:
                             Ext="png";
@@ -86,9 +84,7 @@ namespace Compact {
                                 View1.Image.PixelFormat==Atalasoft.Imaging.PixelFormat.Pixel32bppBgra  |
                                 View1.Image.PixelFormat==Atalasoft.Imaging.PixelFormat.Pixel64bppBgra
                                 ){
-                                Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand cmd4;
-                                cmd4 = new Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand(Color.White);
-                                View1.ApplyCommand(cmd4);
+                                View1.ApplyCommand(new Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand(Color.White));
                             }
                             break;
                         case 10:
@@ -97,9 +93,7 @@ namespace Compact {
                             Pix= Atalasoft.Imaging.PixelFormat.Pixel1bppIndexed;
                             auto=true;
                             // The image is flattened onto white before a wbmp save.
-                            Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand cmd5;
-                            cmd5 = new Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand(Color.White);
-                            View1.ApplyCommand(cmd5);
+                            View1.ApplyCommand(new Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand(Color.White));
                             break;
                         case 11:
                             Ext="wmf";
@@ -116,29 +110,27 @@ namespace Compact {
                         // Options dialog for formats that take encoder settings; it supplies the
                         // encoder and output pixel format and may ask for gray, black-and-white or
                         // transparency.
-                        saveAsDialog EF=new saveAsDialog(Ext,View1.Image.Size,View1.Image.PixelFormat);
+                        saveAsDialog optionsDialog=new saveAsDialog(Ext,View1.Image.Size,View1.Image.PixelFormat);
                         try{
-                            if((Res = EF.ShowDialog())==DialogResult.OK) {
-                                Pix=EF.OutputPixelFormat;
-                                myEncoder=EF.myEncoder;
+                            if((Res = optionsDialog.ShowDialog())==DialogResult.OK) {
+                                Pix=optionsDialog.OutputPixelFormat;
+                                myEncoder=optionsDialog.myEncoder;
                                 // Gray wins over black-and-white when both are set; conversion to
                                 // 1bpp is skipped when the image is already 1bpp.
-                                if (EF.gray) {
+                                if (optionsDialog.gray) {
                                     View1.Image=View1.Image.GetChangedPixelFormat(Atalasoft.Imaging.PixelFormat.Pixel8bppGrayscale);
                                 }
-                                else if(EF.BlackAndWhite){
+                                else if(optionsDialog.BlackAndWhite){
                                     if(View1.Image.PixelFormat!=Atalasoft.Imaging.PixelFormat.Pixel1bppIndexed) {
                                         View1.Image=View1.Image.GetChangedPixelFormat(Atalasoft.Imaging.PixelFormat.Pixel1bppIndexed);
                                     }
                                 }
-                                if (EF.trans){
+                                if (optionsDialog.trans){
                                     MessageBox.Show("Making transparent");
                                     // The colour of the top-left pixel (0,0) is taken as the one
                                     // to make transparent.
                                     System.Drawing.Color C1 = View1.Image.GetPixelColor(0, 0);
-                                    Atalasoft.Imaging.ImageProcessing.Channels.SetAlphaColorCommand cmd6;
-                                    cmd6 = new Atalasoft.Imaging.ImageProcessing.Channels.SetAlphaColorCommand(C1, 1.0, Atalasoft.Imaging.ImageProcessing.AlphaMergeType.ModifyExisting, 0, 0);
-                                    View1.ApplyCommand(cmd6);
+                                    View1.ApplyCommand(new Atalasoft.Imaging.ImageProcessing.Channels.SetAlphaColorCommand(C1, 1.0, Atalasoft.Imaging.ImageProcessing.AlphaMergeType.ModifyExisting, 0, 0));
                                 }
                             }
                             else if(Res == DialogResult.Cancel) {
@@ -150,7 +142,7 @@ namespace Compact {
                         }finally {
                             // The options dialog is disposed on every path, including the early
                             // return on Cancel.
-                            if (EF != null) ((IDisposable)EF).Dispose();
+                            if (optionsDialog != null) optionsDialog.Dispose();
                         }
                         // When both source and target are jpg (or both jpeg) the source file's APP
                         // markers are copied into the new file. The cast assumes the options
@@ -162,17 +154,14 @@ namespace Compact {
                             ){
                             // Markers are read from currFile on disk, so that file must still
                             // exist at this point.
-                            Atalasoft.Imaging.Metadata.JpegMarkerCollection JM=new Atalasoft.Imaging.Metadata.JpegMarkerCollection(currFile);
-                            ((Atalasoft.Imaging.Codec.JpegEncoder)myEncoder).AppMarkers=JM;
+                            ((Atalasoft.Imaging.Codec.JpegEncoder)myEncoder).AppMarkers=new Atalasoft.Imaging.Metadata.JpegMarkerCollection(currFile);
                             if(
                                 View1.Image.PixelFormat== Atalasoft.Imaging.PixelFormat.Pixel16bppGrayscaleAlpha |
                                 View1.Image.PixelFormat== Atalasoft.Imaging.PixelFormat.Pixel32bppBgra |
                                 View1.Image.PixelFormat==Atalasoft.Imaging.PixelFormat.Pixel32bppBgra  |
                                 View1.Image.PixelFormat==Atalasoft.Imaging.PixelFormat.Pixel64bppBgra
                                 ){
-                                Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand cmd7;
-                                cmd7 = new Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand(Color.White);
-                                View1.ApplyCommand(cmd7);
+                                View1.ApplyCommand(new Atalasoft.Imaging.ImageProcessing.Channels.FlattenAlphaCommand(Color.White));
                             }
                         }
                         // Converts to the chosen output pixel format, except for pdf, whose pixel
@@ -264,20 +253,20 @@ namespace Compact {
                 // image.
                 if(!Saved){SaveOption(false,null);}
                 if(View1.Image==null) {return;}
-                Print P2=null;
+                Print printForm=null;
                 // When there is more than one page the user picks all pages (Yes), the current
-                // page (No) or Cancel, which leaves P2 null and prints nothing.
+                // page (No) or Cancel, which leaves printForm null and prints nothing.
                 if(Pages>1) {
                     DialogResult Res=MessageBox.Show("Do you wish to print all pages?", "Print All?",MessageBoxButtons.YesNoCancel,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1);
                     if(Res==DialogResult.Yes) {
-                      P2 = new Print(View1.Images);
+                      printForm = new Print(View1.Images);
                     }	else if(Res==DialogResult.No) {
-                      P2 = new Print(View1.Image);
+                      printForm = new Print(View1.Image);
                     }
                 }	else {
-                    P2 = new Print(View1.Image);
+                    printForm = new Print(View1.Image);
                 }
-                if(P2!=null){P2.Show();}
+                if(printForm!=null){printForm.Show();}
             } catch(System.Exception ex) {
                 repError("Error Printing",ex.ToString());
             }
@@ -310,10 +299,7 @@ namespace Compact {
           	// nothing is cut, but the undo point is still added and Saved is cleared.
           	View1.Undos.Add("Cut image",true);
             if(recSelect1.Active) {
-                Atalasoft.Imaging.ImageProcessing.CropCommand crCommand;
-          		crCommand=new Atalasoft.Imaging.ImageProcessing.CropCommand(View1.Selection.Bounds);
-          		Atalasoft.Imaging.AtalaImage newImage;
-              		newImage=crCommand.ApplyToImage(View1.Image);
+          		Atalasoft.Imaging.AtalaImage newImage=new Atalasoft.Imaging.ImageProcessing.CropCommand(View1.Selection.Bounds).ApplyToImage(View1.Image);
               		// The cropped copy goes to the clipboard and is then disposed; the clipboard
               		// is assumed to hold its own copy.
               		newImage.CopyToClipboard(this.Handle);
@@ -333,10 +319,7 @@ namespace Compact {
               	// An active rectangle selection copies only its bounds; otherwise the whole
               	// current page is copied.
               	if(recSelect1.Active) {
-                    Atalasoft.Imaging.ImageProcessing.CropCommand crCommand;
-              		crCommand=new Atalasoft.Imaging.ImageProcessing.CropCommand(View1.Selection.Bounds);
-              		Atalasoft.Imaging.AtalaImage newImage;
-                  		newImage=crCommand.ApplyToImage(View1.Image);
+              		Atalasoft.Imaging.AtalaImage newImage=new Atalasoft.Imaging.ImageProcessing.CropCommand(View1.Selection.Bounds).ApplyToImage(View1.Image);
                   		newImage.CopyToClipboard(this.Handle);
                   		newImage.Dispose();
               	} else if(!recSelect1.Active) {
@@ -357,13 +340,11 @@ namespace Compact {
                 // A probe read of the clipboard: if it holds no readable image the exception ends
                 // the paste quietly. The probe image is disposed and the clipboard is read again
                 // below.
-                Atalasoft.Imaging.AtalaImage NI = Atalasoft.Imaging.AtalaImage.ImageFromClipboard(this.Handle);
-                NI.Dispose();
+                Atalasoft.Imaging.AtalaImage probe = Atalasoft.Imaging.AtalaImage.ImageFromClipboard(this.Handle);
+                probe.Dispose();
 		} catch{return;}
                 if(View1.Image==null) {
-                      Atalasoft.Imaging.AtalaImage newImage;
-                      newImage=Atalasoft.Imaging.AtalaImage.ImageFromClipboard(this.Handle);
-                      View1.Image=newImage;
+                      View1.Image=Atalasoft.Imaging.AtalaImage.ImageFromClipboard(this.Handle);
                       Saved=false;
 
             }  else  {
@@ -372,8 +353,8 @@ namespace Compact {
                 // embedded annotation in author mode, No replaces the image, and Cancel does
                 // nothing.
                 View1.Undos.Add("Paste",true);
-                System.Windows.Forms.DialogResult but=MessageBox.Show("Paste into current image?","Paste into current image?",MessageBoxButtons.YesNoCancel,MessageBoxIcon.Question);
-                if (but==DialogResult.Yes){
+                System.Windows.Forms.DialogResult answer=MessageBox.Show("Paste into current image?","Paste into current image?",MessageBoxButtons.YesNoCancel,MessageBoxIcon.Question);
+                if (answer==DialogResult.Yes){
                     Atalasoft.Imaging.AtalaImage newImage = Atalasoft.Imaging.AtalaImage.ImageFromClipboard(this.Handle);
                     if(newImage!=null) {
                         // The annotation gets PastedImageMenu as its context menu, so the pasted
@@ -385,10 +366,8 @@ namespace Compact {
                         View1.Annotations.InteractMode=Atalasoft.Imaging.Annotate.AnnotateInteractMode.Author;
                         Saved=false;
                     }
-                } else if(but==DialogResult.No){
-                    Atalasoft.Imaging.AtalaImage newImage;
-                    newImage=Atalasoft.Imaging.AtalaImage.ImageFromClipboard(this.Handle);
-                    View1.Image=newImage;
+                } else if(answer==DialogResult.No){
+                    View1.Image=Atalasoft.Imaging.AtalaImage.ImageFromClipboard(this.Handle);
                     Saved=false;
                 }
             }
@@ -678,17 +657,13 @@ namespace Compact {
                     progressForm.setText("Deskewing Image...");
                     if(!recSelect1.Active){
                         Rectangle rect=new Rectangle(0,0,View1.Image.Width,View1.Image.Height);
-                        Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCommand cmd8;
                         // Detection runs over the whole page when there is no selection, otherwise
                         // over the selection bounds; the image is cropped and newly exposed area
                         // is filled with white.
-                        cmd8 = new Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCommand(2,4,Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCropMode.CropImage,Color.White,rect);
-                        View1.ApplyCommand(cmd8,"Deskew Image");
+                        View1.ApplyCommand(new Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCommand(2,4,Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCropMode.CropImage,Color.White,rect),"Deskew Image");
                         Saved=false;
                     } else if(recSelect1.Active){
-                        Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCommand cmd9;
-                        cmd9 = new Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCommand(2,4,Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCropMode.CropImage,Color.White,View1.Selection.Bounds);
-                        View1.ApplyCommand(cmd9,"Deskew Image");
+                        View1.ApplyCommand(new Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCommand(2,4,Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCropMode.CropImage,Color.White,View1.Selection.Bounds),"Deskew Image");
                         Saved=false;
                     }
                 }
@@ -705,20 +680,18 @@ namespace Compact {
                 // 1bpp pages use a document median of size 3; other formats use the general
                 // despeckle filter. Both are limited to the selection when one is active.
                 if(View1.Image.PixelFormat==Atalasoft.Imaging.PixelFormat.Pixel1bppIndexed) {
-                	Atalasoft.Imaging.ImageProcessing.Document.DocumentMedianCommand cmd10;
-                	cmd10=new Atalasoft.Imaging.ImageProcessing.Document.DocumentMedianCommand(3);
-                	if(recSelect1.Active){cmd10.RegionOfInterest = new Atalasoft.Imaging.ImageProcessing.RegionOfInterest(recSelect1.GetRegion());}
-                	cmd10.Progress += new Atalasoft.Imaging.ProgressEventHandler(myProgress);
+                	Atalasoft.Imaging.ImageProcessing.Document.DocumentMedianCommand median=new Atalasoft.Imaging.ImageProcessing.Document.DocumentMedianCommand(3);
+                	if(recSelect1.Active){median.RegionOfInterest = new Atalasoft.Imaging.ImageProcessing.RegionOfInterest(recSelect1.GetRegion());}
+                	median.Progress += new Atalasoft.Imaging.ProgressEventHandler(myProgress);
                 	progressForm.setText("Removing Noise...");
-                	View1.ApplyCommand(cmd10,"Despeckle document");
+                	View1.ApplyCommand(median,"Despeckle document");
                 	Saved=false;
                 } else {
-                	Atalasoft.Imaging.ImageProcessing.Filters.DespeckleCommand cmd11;
-                	cmd11 = new Atalasoft.Imaging.ImageProcessing.Filters.DespeckleCommand();
-                	if(recSelect1.Active){cmd11.RegionOfInterest = new Atalasoft.Imaging.ImageProcessing.RegionOfInterest(recSelect1.GetRegion());}
-                	cmd11.Progress += new Atalasoft.Imaging.ProgressEventHandler(myProgress);
+                	Atalasoft.Imaging.ImageProcessing.Filters.DespeckleCommand despeckle=new Atalasoft.Imaging.ImageProcessing.Filters.DespeckleCommand();
+                	if(recSelect1.Active){despeckle.RegionOfInterest = new Atalasoft.Imaging.ImageProcessing.RegionOfInterest(recSelect1.GetRegion());}
+                	despeckle.Progress += new Atalasoft.Imaging.ProgressEventHandler(myProgress);
                 	progressForm.setText("Removing Noise...");
-                	View1.ApplyCommand(cmd11,"Despeckle document");
+                	View1.ApplyCommand(despeckle,"Despeckle document");
                 	Saved=false;                  	
                 }
             } catch(System.Exception ex) {
@@ -729,12 +702,11 @@ namespace Compact {
 /////////////////////////////////mnInvert_Click/////////////////////////
         private void mnInvert_Click(object sender, System.EventArgs e) {
             if(View1.Image==null) {return;}
-          	Atalasoft.Imaging.ImageProcessing.Channels.InvertCommand cmd12;
-          	cmd12 = new Atalasoft.Imaging.ImageProcessing.Channels.InvertCommand();
+          	Atalasoft.Imaging.ImageProcessing.Channels.InvertCommand invert=new Atalasoft.Imaging.ImageProcessing.Channels.InvertCommand();
           	// Inversion is limited to the selected region when a selection is active.
-          	if(recSelect1.Active){cmd12.RegionOfInterest = new Atalasoft.Imaging.ImageProcessing.RegionOfInterest(recSelect1.GetRegion());}
+          	if(recSelect1.Active){invert.RegionOfInterest = new Atalasoft.Imaging.ImageProcessing.RegionOfInterest(recSelect1.GetRegion());}
           	progressForm.setText("Inverting Image...");
-          	View1.ApplyCommand(cmd12,"Invert image");
+          	View1.ApplyCommand(invert,"Invert image");
           	Saved=false;
       }
 }

@@ -32,19 +32,15 @@ namespace Compact
 					return;
 
 				ThumbDialog tD = new ThumbDialog(this.View1.Image, this.currFile);
-				DialogResult tDRes = tD.ShowDialog();
-				
-				if (tDRes == DialogResult.OK)
+				if (tD.ShowDialog() == DialogResult.OK)
 				{
 					string tFile = tD.GetThumbPath();
 					// The thumbnail path is read before the dialog is closed, because it comes
 					// from the dialog instance.
 					tD.Close();
 		
-					DialogResult yn = MessageBox.Show(string.Format("Thumbnail {0} created, \nWould you like to view thumbnail?", tFile), 
-						"Thumbnail Created", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-		
-					if (yn == DialogResult.Yes)
+					if (MessageBox.Show(string.Format("Thumbnail {0} created, \nWould you like to view thumbnail?", tFile), 
+						"Thumbnail Created", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{		
 						this.openImage(tFile);
 						// The zoom is reset to 100% so the newly opened thumbnail is shown at its
@@ -82,15 +78,10 @@ namespace Compact
 					}
 		
 					RF.ShowDialog(this);
-					DialogResult fretVal;
-					fretVal = RF.DialogResult;
-		
-					if (fretVal == DialogResult.OK)
+					if (RF.DialogResult == DialogResult.OK)
 					{
 						this.View1.Images.Clear();
-						ImageCollection mainImg;
-						mainImg = RF.GetImages();
-						foreach (AtalaImage AI in mainImg)
+						foreach (AtalaImage AI in RF.GetImages())
 						{
 							this.View1.Images.Add(AI);
 						}
@@ -579,7 +570,7 @@ namespace Compact
 		#region Server menu functions
 		private void mnServer_Click(object sender, System.EventArgs e)
 		{
-			// Server settings can only be changed in the Server licence edition. In every other
+			// Server settings can only be changed in the Pro edition. In every other
 			// edition these menu items do nothing.
 			if (IAver == Licensing.version.Pro)
 			{

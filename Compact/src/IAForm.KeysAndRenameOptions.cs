@@ -279,8 +279,7 @@ namespace Compact {
                         bAnn = true;
                 }
                 if (bAnn) {
-                    DialogResult dlrBurnAnnotations = MessageBox.Show("Would you like to Affix Text/Highlights/Pasted Images?", "Text/Highlights/Pasted Images", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
-                    if (dlrBurnAnnotations == DialogResult.Yes) {
+                    if (MessageBox.Show("Would you like to Affix Text/Highlights/Pasted Images?", "Text/Highlights/Pasted Images", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes) {
                         mnBurnAll_Click(this, null);
                     }
                 }
@@ -302,15 +301,14 @@ namespace Compact {
         /// </summary>
         private string validate(string toVal) {
             string invalids = "?<>*\"|:/\\";
-            char[] invarr = invalids.ToCharArray();
-            foreach (char co in invarr) {
+            foreach (char c in invalids.ToCharArray()) {
                 // Splitting on the character and joining the pieces removes every occurrence of
                 // it.
-                string[] valtmp = toVal.Split(co);
-                string valtxt = "";
-                foreach (string ta in valtmp)
-                    valtxt += ta;
-                toVal = valtxt;
+                string[] parts = toVal.Split(c);
+                string joined = "";
+                foreach (string part in parts)
+                    joined += part;
+                toVal = joined;
             }
             
             return toVal;
@@ -340,8 +338,7 @@ namespace Compact {
         /// </summary>
         private void transBackground() {
             if (View1.Image != null) {
-                SetAlphaColorCommand acc = new SetAlphaColorCommand(View1.Image.GetPixelColor(0, 0));
-                View1.ApplyCommand(acc);
+                View1.ApplyCommand(new SetAlphaColorCommand(View1.Image.GetPixelColor(0, 0)));
             }
         }
 
@@ -370,8 +367,8 @@ namespace Compact {
         /// base so that normal key handling continues.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
-            Keys K = (Keys)msg.WParam.ToInt32();
-            switch (K) {
+            Keys key = (Keys)msg.WParam.ToInt32();
+            switch (key) {
                 case Keys.Down :
                     nextDoc();
                     break;
@@ -394,7 +391,7 @@ namespace Compact {
 
         /// <summary>
         /// An empty path falls back to Save As. JPEG files use the stored quality setting, and
-        /// other types use the encoder from setupImage. The extension test ignores case.
+        /// other types use the encoder from getImageType. The extension test ignores case.
         /// </summary>
         private void mnSave_Click(object sender, EventArgs e) {
             if (currFile == "") {
@@ -402,10 +399,9 @@ namespace Compact {
                 return;
             }
             if (System.IO.Path.GetExtension(currFile).ToLower() == ".jpg" || System.IO.Path.GetExtension(currFile).ToLower() == ".jpeg") {
-                JpegEncoder myJPeg = new JpegEncoder(jpegQuality);
-                View1.Save(currFile,myJPeg);
+                View1.Save(currFile,new JpegEncoder(jpegQuality));
             } else
-                View1.Save(currFile,setupImage(currFile));
+                View1.Save(currFile,getImageType(currFile));
             Saved = true;
         }
 
@@ -425,13 +421,11 @@ namespace Compact {
 
         #region Accessors Methods
         public AtalaImage getImage() {
-            AtalaImage img = View1.Image;
-            return img;
+            return View1.Image;
         }
 
         public bool getSaved() {
-            bool isSaved = Saved;
-            return isSaved;
+            return Saved;
         }
 
         /// <summary>

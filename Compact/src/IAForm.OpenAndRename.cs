@@ -215,11 +215,11 @@ namespace Compact
             if(File.Exists(currFile))
             {
                 FileInfo CheckFI = new FileInfo(currFile);
-                string tempct = CheckFI.Name.ToLower();
+                string fileName = CheckFI.Name.ToLower();
 
                 foreach(ListViewItem lvi in lvwFiles.Items)
                 {
-                    if(lvi.SubItems[0].Text.ToLower() == tempct)
+                    if(lvi.SubItems[0].Text.ToLower() == fileName)
                     {
                         return lvi.Index;
                     }
@@ -398,7 +398,7 @@ namespace Compact
                 else
                 {
                     pdfFile = file;
-                    Process AcPro = Process.Start(pdfFile);
+                    Process.Start(pdfFile);
                 }
             }
             catch(Exception e)
@@ -468,8 +468,7 @@ namespace Compact
                         }
                         if(haveannotation)
                         {
-                            DialogResult resAnnot = MessageBox.Show("Would you like to Affix Text/Highlights/Pasted Images?", "Text/Highlights/Pasted Images", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
-                            if(resAnnot == DialogResult.Yes)
+                            if(MessageBox.Show("Would you like to Affix Text/Highlights/Pasted Images?", "Text/Highlights/Pasted Images", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
                                 mnBurnAll_Click(this, null);
                         }
                     }
@@ -616,7 +615,7 @@ namespace Compact
         /// <summary>
         /// Maps an extension to a codec type. Any unrecognised extension falls back to Jpeg.
         /// </summary>
-        public ImageType setupImage(string fileName)
+        public ImageType getImageType(string fileName)
         {
             switch(Path.GetExtension(fileName).ToLower())
             {
@@ -699,16 +698,13 @@ namespace Compact
                 // command is still applied to the full image through a region of interest.
                 if(recSelect1.Active)
                 {
-                    CropCommand cropCmd = new CropCommand(View1.Selection.Bounds);
-                    im = cropCmd.ApplyToImage(View1.Image);
+                    im = new CropCommand(View1.Selection.Bounds).ApplyToImage(View1.Image);
                 }
                 else
                     im = View1.Image;
 
                 sharpenBlurDialog sbd = new sharpenBlurDialog(im, num);
-                DialogResult diagres = sbd.ShowDialog();
-
-                if(diagres == DialogResult.OK)
+                if(sbd.ShowDialog() == DialogResult.OK)
                 {
                     progressForm.setText("Applying Filter");
                     // The undo step is recorded before the image is replaced, so the filter can be

@@ -429,7 +429,7 @@ namespace Compact
                         // button 16, the target directory button, to choose a target folder.
                         if (!this.tbSameDir.Pushed)
                         {
-                            toolBar1_ButtonClick(this, new System.Windows.Forms.ToolBarButtonClickEventArgs(this.toolBar1.Buttons[16]));
+                            toolBar1_ButtonClick(this, new System.Windows.Forms.ToolBarButtonClickEventArgs(this.tbTargetDir));
                         }
                         else if (this.tbSameDir.Pushed)
                         {
@@ -438,8 +438,7 @@ namespace Compact
                         }
                         break;
                     case 16://Target directory button
-                        DialogResult dr = fbd1.ShowDialog();
-                        if (dr == DialogResult.OK)
+                        if (fbd1.ShowDialog() == DialogResult.OK)
                         {
                             // Choosing a target folder switches same-directory off so tFolder is
                             // not overwritten by sFolder.
@@ -612,7 +611,7 @@ namespace Compact
                 checkAnnotations();
                 if (!Saved)
                     SaveOption(true, e);
-                // Enterprise builds with a live connection report character count and session
+                // Pro builds with a live connection report character count and session
                 // length, then disconnect, unless the save prompt cancelled the close.
                 if (IAver == version.Pro && connected && !e.Cancel)
                 {
@@ -692,20 +691,20 @@ namespace Compact
                 return;
             try
             {
-                int oldX = 0;
-                int oldY = 0;
+                int oldWidth = 0;
+                int oldHeight = 0;
 
                 if (e.Delta > 0)
                 {
                     mnFitNone_Click(this, null);
-                    oldX = View1.ScrollSize.Width;
-                    oldY = View1.ScrollSize.Height;
+                    oldWidth = View1.ScrollSize.Width;
+                    oldHeight = View1.ScrollSize.Height;
                     // Each wheel step zooms by a tenth: 1.0 becomes 1.1, then 1.21.
                     View1.Zoom = View1.Zoom + View1.Zoom / 10;
                     // The recentring shift runs only when both scroll positions are at or below
                     // zero.
                     if (View1.ScrollPosition.X <= 0 && View1.ScrollPosition.Y <= 0)
-                        View1.ScrollPosition = new Point(View1.ScrollPosition.X - ((View1.ScrollSize.Width - oldX) / 2), View1.ScrollPosition.Y - ((View1.ScrollSize.Height - oldY) / 2));
+                        View1.ScrollPosition = new Point(View1.ScrollPosition.X - ((View1.ScrollSize.Width - oldWidth) / 2), View1.ScrollPosition.Y - ((View1.ScrollSize.Height - oldHeight) / 2));
                 }
                 else if (e.Delta < 0)
                 {
@@ -715,11 +714,11 @@ namespace Compact
                         View1.Zoom = .01;
                     else
                     {
-                        oldX = View1.ScrollSize.Width;
-                        oldY = View1.ScrollSize.Height;
+                        oldWidth = View1.ScrollSize.Width;
+                        oldHeight = View1.ScrollSize.Height;
                         View1.Zoom = View1.Zoom - View1.Zoom / 10;
                         if (View1.ScrollPosition.X <= 0 && View1.ScrollPosition.Y <= 0)
-                            View1.ScrollPosition = new Point(View1.ScrollPosition.X + ((oldX - View1.ScrollSize.Width) / 2), View1.ScrollPosition.Y + ((oldY - View1.ScrollSize.Height) / 2));
+                            View1.ScrollPosition = new Point(View1.ScrollPosition.X + ((oldWidth - View1.ScrollSize.Width) / 2), View1.ScrollPosition.Y + ((oldHeight - View1.ScrollSize.Height) / 2));
                     }
                 }
             }
@@ -775,8 +774,7 @@ namespace Compact
                 SF.DefaultExt = "*.pdf";
                 SF.Title = "Open Pdf";
                 SF.Filter = "PDF files(*.pdf)|*.pdf";
-                DialogResult result2 = SF.ShowDialog();
-                if (result2 == DialogResult.OK)
+                if (SF.ShowDialog() == DialogResult.OK)
                 {
                     openPdf(SF.FileName);
                 }
@@ -819,7 +817,7 @@ namespace Compact
                 // number of pages.
                 for (int i = 0; i < View1.Annotations.Layers.Count; i++)
                 {
-                    View1.Burn((AnnotationCollection)View1.Annotations.Layers[i], View1.Images[i]);
+                    View1.Burn(View1.Annotations.Layers[i], View1.Images[i]);
                     View1.Annotations.Layers[i].Clear();
                 }
                 Saved = false;
@@ -838,7 +836,7 @@ namespace Compact
                 if (View1.Annotations.CurrentLayer.Count == 0)
                     return;
                 View1.Undos.Add("Burn Annotations", true);
-                View1.Burn((AnnotationCollection)View1.Annotations.CurrentLayer);
+                View1.Burn(View1.Annotations.CurrentLayer);
                 View1.Annotations.CurrentLayer.Clear();
                 Saved = false;
             }

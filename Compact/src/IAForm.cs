@@ -522,7 +522,7 @@ namespace Compact
 
 		/// <summary>
 		/// Returns the edition allowed by the stored licence key. A missing or empty key, user or
-		/// email falls back to IA_Anvil, and so does any exception while reading or checking. Only
+		/// email falls back to Unlicensed, and so does any exception while reading or checking. Only
 		/// CompareVersion can return a higher edition.
 		/// </summary>
 		private version enableVersion()
