@@ -125,7 +125,7 @@ namespace Compact {
                                         View1.Image=View1.Image.GetChangedPixelFormat(Atalasoft.Imaging.PixelFormat.Pixel1bppIndexed);
                                     }
                                 }
-                                if (optionsDialog.trans){
+                                if (optionsDialog.transparent){
                                     MessageBox.Show("Making transparent");
                                     // The colour of the top-left pixel (0,0) is taken as the one
                                     // to make transparent.

@@ -377,7 +377,7 @@ namespace Compact
 																	0,
 																	0,
 																	0});
-			this.numHeight.KeyUp += new System.Windows.Forms.KeyEventHandler(this.numHeight_KeyPress);
+			this.numHeight.KeyUp += new System.Windows.Forms.KeyEventHandler(this.numHeight_KeyUp);
 			// 
 			// btnOrigSize
 			// 
@@ -457,7 +457,7 @@ namespace Compact
 																   0,
 																   0});
 			this.numWidth.Click += new System.EventHandler(this.numWidth_Click);
-			this.numWidth.KeyUp += new System.Windows.Forms.KeyEventHandler(this.numWidth_KeyPress);
+			this.numWidth.KeyUp += new System.Windows.Forms.KeyEventHandler(this.numWidth_KeyUp);
 			// 
 			// groupBox1
 			// 
@@ -854,10 +854,8 @@ namespace Compact
 				{
 					// In percent mode each page scales from its own size. In pixel mode every page
 					// receives the same absolute size.
-					int width = (int)((decimal)myImages[index].Width / 100 * numWidth.Value);
-					int height= (int)((decimal)myImages[index].Height / 100 * numHeight.Value);
-					newSize.Width = width;
-					newSize.Height = height;
+					newSize.Width = (int)((decimal)myImages[index].Width / 100 * numWidth.Value);
+					newSize.Height = (int)((decimal)myImages[index].Height / 100 * numHeight.Value);
 				}
 	
 				// The cases follow the item order of cmbMethod. Reordering those items changes
@@ -949,13 +947,13 @@ namespace Compact
 		{
 		}
 
-		private void numHeight_KeyPress(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void numHeight_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// Key releases reuse the click logic, so typed values are kept in proportion too.
 			this.numHeight_Click(this, e);
 		}
 
-		private void numWidth_KeyPress(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void numWidth_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// numWidth_Click does not use its EventArgs, so passing null here is harmless.
 			this.numWidth_Click(this, null);

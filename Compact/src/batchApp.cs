@@ -124,10 +124,10 @@ namespace Compact
 		Workspace convWork = new Workspace();
 		ProgressForm myPF = new ProgressForm();
 
-		public batchApp(IAForm bob, bool convert)
+		public batchApp(IAForm owner, bool convert)
 		{
 			InitializeComponent();
-			myIaForm = bob;
+			myIaForm = owner;
 			
 			lvwFiles.Clear();
 			// The first column has zero width and holds the folder path. The rename and convert
@@ -1486,8 +1486,7 @@ namespace Compact
 							// types are moved or copied as raw files.
 							if((ori.ToLower().EndsWith("jpg")) & newFile.ToLower().EndsWith("jpg")){
 								JpegEncoder myEncod = new JpegEncoder();
-								JpegMarkerCollection myMarkers = new JpegMarkerCollection(ori);
-								myEncod.AppMarkers = myMarkers;
+								myEncod.AppMarkers = new JpegMarkerCollection(ori);
 								myEncod.CopyJpegWithNewMarkers(ori, newFile);
 								File.Delete(ori);
 							}else{
@@ -1500,8 +1499,7 @@ namespace Compact
 						}else{	
 							if((ori.ToLower().EndsWith("jpg")) & newFile.ToLower().EndsWith("jpg")){
 								JpegEncoder myEncod = new JpegEncoder();
-								JpegMarkerCollection myMarkers = new JpegMarkerCollection(ori);
-								myEncod.AppMarkers = myMarkers;
+								myEncod.AppMarkers = new JpegMarkerCollection(ori);
 								myEncod.CopyJpegWithNewMarkers(ori, newFile);
 							}else{
 								File.Copy(ori, newFile);
@@ -1578,8 +1576,7 @@ namespace Compact
 								File.SetAttributes(ori, FileAttributes.Normal);
 								if((ori.ToLower().EndsWith("jpg")) & newFile.ToLower().EndsWith("jpg")){
 									JpegEncoder myEncod = new JpegEncoder();
-									JpegMarkerCollection myMarkers = new JpegMarkerCollection(ori);
-									myEncod.AppMarkers = myMarkers;
+									myEncod.AppMarkers = new JpegMarkerCollection(ori);
 									myEncod.CopyJpegWithNewMarkers(ori, newFile);
 									File.Delete(ori);
 								}else{
@@ -1589,8 +1586,7 @@ namespace Compact
 							}else{	
 								if((ori.ToLower().EndsWith("jpg")) & newFile.ToLower().EndsWith("jpg")){
 									JpegEncoder myEncod = new JpegEncoder();
-									JpegMarkerCollection myMarkers = new JpegMarkerCollection(ori);
-									myEncod.AppMarkers = myMarkers;
+									myEncod.AppMarkers = new JpegMarkerCollection(ori);
 									myEncod.CopyJpegWithNewMarkers(ori, newFile);
 								}else{
 									File.Copy(ori, newFile);
@@ -1630,20 +1626,20 @@ namespace Compact
 		/// This gives the zero-pad width, the larger of the digits in the start number and in the
 		/// file count. For example, start 7 with 120 files gives 3, so "007".
 		/// </summary>
-		private int calcDigits(decimal test){
+		private int calcDigits(decimal number){
 			//returns the largest number of digits that should be present
 			if(lvwSelect.Items.Count == 0){
-				return test.ToString().Length;
+				return number.ToString().Length;
 			}
 			// The count used is the number of items, not the last number reached, so a start of 95
 			// with 10 files pads to 2 digits while the numbers go past 100.
-			int finalNum = lvwSelect.Items.Count.ToString().Length;
-			int midNum = test.ToString().Length;
+			int countDigits = lvwSelect.Items.Count.ToString().Length;
+			int numberDigits = number.ToString().Length;
 
-			if(finalNum >= midNum){
-				return finalNum;
+			if(countDigits >= numberDigits){
+				return countDigits;
 			}else{
-				return midNum;
+				return numberDigits;
 			}
 		}
 		private void fncConvert(){
@@ -1691,7 +1687,7 @@ namespace Compact
 							}
 						}
 
-						//2) Check change colour options -------------------------------------------------------------------------
+						// Check change colour options -------------------------------------------------------------------------
 						if(this.chkGray.Checked){
 							if(!(convWork.Image.PixelFormat == PixelFormat.Pixel8bppGrayscale)){
 								convWork.Image = convWork.Image.GetChangedPixelFormat(PixelFormat.Pixel8bppGrayscale);
@@ -1711,7 +1707,7 @@ namespace Compact
 							convWork.ApplyCommand(new InvertCommand());
 						}
 
-						//3) Check conversion options -------------------------------------------------------------------------
+						// Check conversion options -------------------------------------------------------------------------
 						switch(cmbOutput.SelectedIndex){
 							case 0:
 								convWork.Save(newFile, new BmpEncoder());
@@ -1737,7 +1733,7 @@ namespace Compact
 								break;
 						}
 		
-						//4) Delete original file -------------------------------------------------------------------------
+						// Delete original file -------------------------------------------------------------------------
 						if(!this.chkKeep.Checked){
 							// The original is never deleted when it was overwritten in place,
 							// because that would remove the new output.
@@ -1782,7 +1778,7 @@ namespace Compact
 
 				switch(cmbOutput.SelectedIndex){
 					case 4:
-						SFD1.Filter = "Tagged Information Files files(*.tif)|*.tif";
+						SFD1.Filter = "Tagged Image File Format files(*.tif)|*.tif";
 						SFD1.DefaultExt = "*.tif";
 						break;
 					case 6:
@@ -1866,7 +1862,7 @@ namespace Compact
 
 
 
-				//5) Saving the iamge correctly -----------------------------------------------------------------------------
+				// Saving the image correctly -----------------------------------------------------------------------------
 				if(cmbOutput.SelectedIndex == 4){
 					File.Copy(savesTo, outName, true);
 				}else if(cmbOutput.SelectedIndex == 6){
@@ -1876,9 +1872,7 @@ namespace Compact
 					PdfImageCollection myPdfIC = new PdfImageCollection();
 					// The -1 passes every frame of the temporary TIFF into the PDF as one image
 					// entry.
-					PdfImage myPdfI = new PdfImage(savesTo, -1, pdfOpt());
-
-					myPdfIC.Add(myPdfI);
+					myPdfIC.Add(new PdfImage(savesTo, -1, pdfOpt()));
 
 
 					string tempName = Path.GetTempFileName();
@@ -1898,7 +1892,7 @@ namespace Compact
 				// The temporary page file is always removed once the final output exists.
 				File.Delete(savesTo);
 
-				//4) Delete original files, only now that the combined output exists ------------------
+				// Delete original files, only now that the combined output exists ------------------
 				if(!this.chkKeep.Checked){
 					foreach(ListViewItem myLVI in lvwSelect.Items){
 						string ori = myLVI.SubItems[0].Text + "\\" + myLVI.SubItems[1].Text;
@@ -1979,8 +1973,7 @@ namespace Compact
 				}
 			}
 			if(this.chkInvert.Checked){
-				InvertCommand inver = new InvertCommand();
-				inputImage = inver.ApplyToImage(inputImage);
+				inputImage = new InvertCommand().ApplyToImage(inputImage);
 			}
 			return inputImage;
 		}
@@ -2068,7 +2061,7 @@ namespace Compact
 			}
 			try{
 				//This sub-rou populates the first ListView with image files
-				string[] lsizes  = new string[3];
+				string[] subItems  = new string[3];
 				stbPanel3.Text = "Searching directory for tiffs, please wait...";
 				if(lvwFiles.Items != null){
 					if(lvwFiles.Items.Count > 0){ 
@@ -2088,9 +2081,9 @@ namespace Compact
 						if(myIaForm.IAver == Licensing.version.Pro || lvwFiles.Items.Count < 500){
 							if(validFileType(element)){
 								FileInfo fil = new FileInfo(element);
-								lsizes[0] = fil.DirectoryName;
-								stbPanel1.Text = lsizes[1] = fil.Name; 
-								ListViewItem item = new ListViewItem(lsizes, 0);    
+								subItems[0] = fil.DirectoryName;
+								stbPanel1.Text = subItems[1] = fil.Name; 
+								ListViewItem item = new ListViewItem(subItems, 0);    
 								lvwFiles.Items.Add(item);
 							}
 						}else{
@@ -2333,7 +2326,7 @@ namespace Compact
 		/// because the value is already equal, so the two stay in step without looping.
 		/// </summary>
 		private void tbQual_ValueChanged(object sender, System.EventArgs e){
-			this.numTrack.Value = (decimal)tbQual.Value;
+			this.numTrack.Value = tbQual.Value;
 		}
 		
 		private void numTrack_ValueChanged(object sender, System.EventArgs e){
@@ -2377,8 +2370,8 @@ namespace Compact
 
 			//i'm doing the dimensions as a raito, to enable thumbs for different
 			// sized previewers
-			double iWidth = (double) imgSize.Width;
-			double iHeight = (double) imgSize.Height;
+			double iWidth = imgSize.Width;
+			double iHeight = imgSize.Height;
 
 			if(imgSize.Width > imgSize.Height){
 				//landscape
@@ -2413,9 +2406,9 @@ namespace Compact
 					return;
 				}
 				if(validFileType(lvwFiles.SelectedItems[0].SubItems[1].Text)){
-					Thread myThe = new Thread(new ThreadStart(previewPic));
-					myThe.Name = "Preview Window";
-					myThe.Start();
+					Thread myThread = new Thread(new ThreadStart(previewPic));
+					myThread.Name = "Preview Window";
+					myThread.Start();
 				}
 			}catch(Exception f){
 				myIaForm.repError("Unable to preview Image", f.ToString());
@@ -2465,7 +2458,7 @@ namespace Compact
 		}
 
 		private void tbPdf_ValueChanged(object sender, System.EventArgs e){
-			this.numPdf.Value = (decimal)tbPdf.Value;
+			this.numPdf.Value = tbPdf.Value;
 		}
 
 		private void numPdf_ValueChanged(object sender, System.EventArgs e){
@@ -2533,9 +2526,9 @@ namespace Compact
 		/// This left-pads with zeros to the given width and never truncates. For example, (5, 3)
 		/// gives "005" and (1234, 2) gives "1234".
 		/// </summary>
-		private string formatNumber(int number, int spaces){
+		private string formatNumber(int number, int digits){
 			string toRet = number.ToString();
-			while(toRet.Length < spaces){
+			while(toRet.Length < digits){
 				toRet = "0"+toRet;
 			}
 			return toRet;
@@ -2651,12 +2644,11 @@ namespace Compact
 		/// </summary>
 		private string validate(string toVal){
 			string invalidChar = "?<>*\"|:/\\";
-			char[] myChar = invalidChar.ToCharArray();
-			foreach(char elem in myChar){
-				string[] anon = toVal.Split(elem);
+			foreach(char elem in invalidChar.ToCharArray()){
+				string[] parts = toVal.Split(elem);
 				string toRet = "";
-				foreach(string anon1 in anon){
-					toRet += anon1;
+				foreach(string part in parts){
+					toRet += part;
 				}
 				toVal = toRet;
 			}

@@ -30,13 +30,13 @@ namespace Compact
 		private System.Windows.Forms.Panel pnlSavePdf;
 		private System.Windows.Forms.ComboBox cmbPdfQual;
 		private System.Windows.Forms.NumericUpDown numPdfQual;
-		private string Type;
+		private string fileType;
 		public Atalasoft.Imaging.Codec.ImageEncoder myEncoder;
 		public Atalasoft.Imaging.PixelFormat OutputPixelFormat;
 		public bool gray;
 		public bool BlackAndWhite;
 		public bool noOpt;
-		public bool trans;
+		public bool transparent;
 		private System.Windows.Forms.CheckBox chkGifGray;
 		private System.Windows.Forms.Panel pnlSavePng;
 		private System.Windows.Forms.Label lblpng;
@@ -71,7 +71,7 @@ namespace Compact
 
 			// The type is lower-cased so the format switches match regardless of case. A null type
 			// throws here.
-			this.Type = type.ToLower();
+			this.fileType = type.ToLower();
 			this.imgSize = mySize;
 			// Keeps the incoming pixel format as the result for formats that don't choose their
 			// own, such as jpg and pdf.
@@ -570,7 +570,7 @@ namespace Compact
 			// Clears the flags each time the dialog loads, so values left from an earlier showing
 			// don't carry over.
 			BlackAndWhite = gray = false;
-			switch (Type)
+			switch (fileType)
 			{
 				case "jpg":
 					this.pnlSaveJpg.Visible = true;
@@ -669,7 +669,7 @@ namespace Compact
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
 			// Any type not listed here leaves myEncoder and OutputPixelFormat as they were.
-			switch (Type)
+			switch (fileType)
 			{
 				case "bmp":
 					this.myEncoder = new Atalasoft.Imaging.Codec.BmpEncoder();
@@ -684,8 +684,8 @@ namespace Compact
 					break;
 
 				case "gif":
-					// The caller reads trans to make the top left pixel's colour transparent.
-					trans	= this.chkTransparent.Checked;
+					// The caller reads transparent to make the top left pixel's colour transparent.
+					transparent	= this.chkTransparent.Checked;
 					this.myEncoder = new Atalasoft.Imaging.Codec.GifEncoder(this.chkInterlace.Checked);
 					if (this.chkGifGray.Checked)
 					{

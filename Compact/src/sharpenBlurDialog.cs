@@ -84,13 +84,13 @@ namespace Compact
 		private System.Windows.Forms.Label label18;
 		private System.Windows.Forms.TrackBar tbSaturation;
 		private System.Windows.Forms.NumericUpDown numSat;
-		private Color sepCol = Color.Beige; 
+		private Color sepiaColor = Color.Beige; 
 
         /// <summary>
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.Container components = null;
-        public sharpenBlurDialog(AtalaImage workImage, int type)
+        public sharpenBlurDialog(AtalaImage workImage, int mode)
 		{
 			//
 			// Required for Windows Form Designer support
@@ -100,7 +100,7 @@ namespace Compact
             // it, and the viewer gets its own second copy to draw on.
             this.image = (AtalaImage)workImage.Clone();
 			WV1.Image = (AtalaImage)image.Clone();
-			this.mode = type;
+			this.mode = mode;
 			// The mode numbers are not tab indexes: mode 7 opens tab index 6 (Levels) and mode 6
 			// opens Redeye at index 5. Any other mode leaves the first tab, Sharpen, selected.
 			switch(mode)
@@ -154,33 +154,25 @@ namespace Compact
 				switch(tabControl1.SelectedIndex)
 				{
 					case 0:
-						SharpenCommand myC = new  SharpenCommand((double) numSharpen.Value);
-						return myC;
+						return new SharpenCommand((double) numSharpen.Value);
 					case 1:
-						BlurCommand myB = new BlurCommand((double) numBlur.Value);
-						return myB;
+						return new BlurCommand((double) numBlur.Value);
 					case 2:
-						DustAndScratchRemovalCommand myD = new DustAndScratchRemovalCommand(((int) numParticle.Value), ((int) numThreshold.Value), (double) numBlending.Value);
-						return myD;
+						return new DustAndScratchRemovalCommand(((int) numParticle.Value), ((int) numThreshold.Value), (double) numBlending.Value);
 					case 3:
-						EmbossCommand myE = new EmbossCommand((int) numAngle.Value, (int) numHeight.Value, (int) numDepth.Value);
-						return myE;
+						return new EmbossCommand((int) numAngle.Value, (int) numHeight.Value, (int) numDepth.Value);
 					case 4:
-						AddNoiseCommand myN = new AddNoiseCommand(getNoiseType(), (double) tbVariance.Value, true);
-						return myN;
+						return new AddNoiseCommand(getNoiseType(), (double) tbVariance.Value, true);
 					case 5:
 						// The threshold is inverted from the control's value: 100 gives 1, 50
 						// gives 2 and 1 gives 100.
-						RedEyeRemovalCommand my = new RedEyeRemovalCommand((int) (1/numRed.Value * 100), tbRedRange.Value);
-						return my;
+						return new RedEyeRemovalCommand((int) (1/numRed.Value * 100), tbRedRange.Value);
 					case 6:
-						BrightnessContrastCommand myBC = new BrightnessContrastCommand(tbBrightness.Value, tbContrast.Value);
-						return myBC;
+						return new BrightnessContrastCommand(tbBrightness.Value, tbContrast.Value);
 					case 7:
 						// The track bar is a percentage from 0 to 300, so 100 gives a factor of
 						// 1.0 and 300 gives 3.0.
-						SaturationCommand mySat = new SaturationCommand((double) tbSaturation.Value/100);
-						return mySat;
+						return new SaturationCommand((double) tbSaturation.Value/100);
 					case 8:
 						ImageRegionCommand myX;
 						if(radColor.Checked == true)
@@ -390,7 +382,7 @@ namespace Compact
 			this.btnOk.Size = new System.Drawing.Size(72, 24);
 			this.btnOk.TabIndex = 3;
 			this.btnOk.Text = "&Ok";
-			this.btnOk.Click += new System.EventHandler(this.button1_Click);
+			this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
 			// 
 			// grpSharpBlur
 			// 
@@ -1256,29 +1248,28 @@ namespace Compact
 		
 		/// <summary>
 		/// The checks run in order, so if more than one button were checked the last one would win.
-		/// With none checked, sepCol keeps its previous colour, which starts as Beige.
+		/// With none checked, sepiaColor keeps its previous colour, which starts as Beige.
 		/// </summary>
 		public ImageCommand getSepia()
 		{
             
 			if(radioButton1.Checked == true)
 			{
-				sepCol = label12.BackColor;
+				sepiaColor = label12.BackColor;
 			}
 			if(radioButton2.Checked == true)
 			{
-				sepCol = label13.BackColor;
+				sepiaColor = label13.BackColor;
 			}
 			if(radioButton3.Checked == true)
 			{
-				sepCol = label14.BackColor;
+				sepiaColor = label14.BackColor;
 			}
 			if(radioButton4.Checked == true)
 			{
-				sepCol = label15.BackColor;
+				sepiaColor = label15.BackColor;
 			}
-			TintGrayscaleCommand myT = new TintGrayscaleCommand(sepCol);
-			return myT;
+			return new TintGrayscaleCommand(sepiaColor);
 		}
        
         /// <summary>
@@ -1290,7 +1281,7 @@ namespace Compact
 			return getCommand();
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnOk_Click(object sender, System.EventArgs e)
 		{
 			// Hides instead of closing, so the dialog object and its control values stay readable
 			// when the caller asks for the command.
