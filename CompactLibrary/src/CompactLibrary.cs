@@ -18,8 +18,7 @@ namespace Compact
         public string fncMakeDosCompatible(string inputString)
         {
 
-            string tempString;
-            string tempString2="";
+            string shortPath="";
             string extensionTemp;
 
             string delimStr = "\\";
@@ -28,29 +27,28 @@ namespace Compact
             extensionTemp = fncGetExtension(inputString);
             if (extensionTemp == inputString | extensionTemp.Contains("\\"))
                 extensionTemp = "";
-            string[] temp = (extensionTemp == "" ? inputString : fncRemoveExt(inputString).TrimEnd('.')).Split(delimiter);
-            foreach (string tmp in temp)
+            string[] segments = (extensionTemp == "" ? inputString : fncRemoveExt(inputString).TrimEnd('.')).Split(delimiter);
+            foreach (string segment in segments)
             {
-                if (tmp.Length >= 8)
+                if (segment.Length >= 8)
                 {
-                    tempString2 = tempString2 + tmp.Substring(0, 6) + "~1";
+                    shortPath = shortPath + segment.Substring(0, 6) + "~1";
                 }
                 else
                 {
-                    tempString2 += tmp;
+                    shortPath += segment;
                 }
-                tempString2 += "\\";
+                shortPath += "\\";
             }
           
             // Every segment added a trailing backslash, so the last one is removed before the
             // extension is appended.
-            if (tempString2.EndsWith(@"\"))
+            if (shortPath.EndsWith(@"\"))
             {
-                tempString2 = tempString2.Remove(tempString2.Length - 1, 1);
+                shortPath = shortPath.Remove(shortPath.Length - 1, 1);
             }
 
-            tempString = extensionTemp == "" ? tempString2 : tempString2 + "." + extensionTemp;
-            return tempString;
+            return extensionTemp == "" ? shortPath : shortPath + "." + extensionTemp;
         }
 
         public bool fncContains(string stFull, string stCont)
@@ -247,8 +245,7 @@ namespace Compact
                     }
                 }
 
-                string tStr = new string(chars);
-                return tStr;
+                return new string(chars);
             }
             catch(Exception err)
             {

@@ -130,11 +130,11 @@ namespace Compact.Tests
                 Press(d, "btnOk");
             }))
                 App.Click(form, "mnBrightContr");
-            Assert.AreEqual(Color.FromArgb(255, 0, 0).ToArgb(), shownDuringPreview.ToArgb());
+            Assert.AreEqual(Color.Red.ToArgb(), shownDuringPreview.ToArgb());
             Assert.AreEqual(Color.FromArgb(255, 153, 153).ToArgb(), previewed.ToArgb());
             Assert.AreEqual(previewed.ToArgb(), Px(10, 10).ToArgb());
             App.Click(form, "mnUndo");
-            Assert.AreEqual(Color.FromArgb(255, 0, 0).ToArgb(), Px(10, 10).ToArgb());
+            Assert.AreEqual(Color.Red.ToArgb(), Px(10, 10).ToArgb());
         }
 
         [Test]
@@ -190,9 +190,9 @@ namespace Compact.Tests
         {
             Open(App.WriteImage(App.NewFolder(), "invert.png", 60, 40));
             App.Click(form, "mnInvert");
-            Assert.AreEqual(Color.FromArgb(0, 255, 255).ToArgb(), Px(10, 10).ToArgb());
-            Assert.AreEqual(Color.FromArgb(0, 255, 255).ToArgb(), OnScreen(10, 10).ToArgb());
-            Assert.AreEqual(Color.FromArgb(255, 255, 0).ToArgb(), Px(50, 10).ToArgb());
+            Assert.AreEqual(Color.Cyan.ToArgb(), Px(10, 10).ToArgb());
+            Assert.AreEqual(Color.Cyan.ToArgb(), OnScreen(10, 10).ToArgb());
+            Assert.AreEqual(Color.Yellow.ToArgb(), Px(50, 10).ToArgb());
         }
 
         [Test]

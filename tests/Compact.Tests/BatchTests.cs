@@ -140,7 +140,7 @@ namespace Compact.Tests
             return names;
         }
 
-        private static RichTextBox Monitor()
+        private static RichTextBox ProgressLog()
         {
             foreach (Form f in OpenForms())
                 if (f is progressMonitor && f.Visible) return App.Get<RichTextBox>(f, "txtLog");
@@ -220,7 +220,7 @@ namespace Compact.Tests
             CollectionAssert.AreEqual(new[] { "1trip8.png", "2trip9.jpg", "3trip10.png" }, Files(dir));
             Assert.IsTrue(Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(dir, "2trip9.jpg"))).Contains("MARKER"));
             Assert.AreEqual(40, Read(Path.Combine(dir, "2trip9.jpg")).Image.Width);
-            string log = Monitor().Text;
+            string log = ProgressLog().Text;
             StringAssert.Contains("Renaming: " + dir + "\\c.png", log);
             StringAssert.EndsWith("Finished!\n", log);
         }

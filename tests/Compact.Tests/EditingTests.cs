@@ -57,7 +57,7 @@ namespace Compact.Tests
         {
             if (f.GetType().Name != "DialogForm" || answered.Contains(f)) return null;
             FileDialog d = App.Get<FileDialog>(f, "owner");
-            object view = App.Get<object>(d, "mwfFileView"), thumbs = App.Get<object>(view, "thumbCreator");
+            object fileView = App.Get<object>(d, "mwfFileView"), thumbs = App.Get<object>(fileView, "thumbCreator");
             int n;
             waited.TryGetValue(f, out n);
             waited[f] = ++n;
@@ -67,9 +67,9 @@ namespace Compact.Tests
             string folder = Path.GetDirectoryName(path);
             if (filterIndex > 0 && type.SelectedIndex != filterIndex - 1)
                 type.SelectedIndex = filterIndex - 1;
-            else if (((string)view.GetType().GetProperty("CurrentRealFolder", Any).GetValue(view) ?? "").TrimEnd('/') != folder)
-                view.GetType().GetMethod("ChangeDirectory", Any, null, new[] { typeof(object), typeof(string), typeof(string) }, null)
-                    .Invoke(view, new object[] { null, folder, typeof(FileDialog).GetProperty("CustomFilter", Any).GetValue(d) });
+            else if (((string)fileView.GetType().GetProperty("CurrentRealFolder", Any).GetValue(fileView) ?? "").TrimEnd('/') != folder)
+                fileView.GetType().GetMethod("ChangeDirectory", Any, null, new[] { typeof(object), typeof(string), typeof(string) }, null)
+                    .Invoke(fileView, new object[] { null, folder, typeof(FileDialog).GetProperty("CustomFilter", Any).GetValue(d) });
             else
             {
                 answered.Add(f);
@@ -156,7 +156,7 @@ namespace Compact.Tests
         }
 
         [Test]
-        public void NewsScanButtonAndFileScanTakeTheImagesOfTheScanFolder()
+        public void NewDialogsScanButtonAndFileScanTakeTheImagesOfTheScanFolder()
         {
             string scans = App.NewFolder();
             App.WriteImage(scans, "1.png", 20, 10);
@@ -166,18 +166,18 @@ namespace Compact.Tests
             Assert.AreEqual(new Size(24, 12), view.Image.Size);
             Assert.IsFalse(Saved);
             Run(f => Box(f, DialogResult.No), () => App.ClickButton(form, "toolBar1", "tbScan", "toolBar1_ButtonClick"));
-            Dialogs seen;
-            using (seen = Dialogs.MessageBoxes(DialogResult.OK))
+            Dialogs boxes;
+            using (boxes = Dialogs.MessageBoxes(DialogResult.OK))
             {
                 App.Set(form, "Saved", true);
                 App.Click(form, "mnScan");
             }
-            Assert.AreEqual(1, seen.Seen.Count, string.Join("|", seen.Seen));
-            StringAssert.Contains("Finished", seen.Seen[0]);
+            Assert.AreEqual(1, boxes.Seen.Count, string.Join("|", boxes.Seen));
+            StringAssert.Contains("Finished", boxes.Seen[0]);
             Environment.SetEnvironmentVariable("COMPACT_SCAN_DIR", App.NewFolder());
-            using (seen = Dialogs.MessageBoxes(DialogResult.OK))
+            using (boxes = Dialogs.MessageBoxes(DialogResult.OK))
                 App.Click(form, "menuItem7");
-            StringAssert.Contains("Cancelled", string.Join("|", seen.Seen));
+            StringAssert.Contains("Cancelled", string.Join("|", boxes.Seen));
         }
 
         // The save dialog's file types, in the order of their filter index.
@@ -316,13 +316,13 @@ namespace Compact.Tests
         public void CancelInTheSavePromptKeepsTheWindowOpenAndNoGoesOn()
         {
             App.Click(form, "mnFlipH");
-            Dialogs seen;
-            using (seen = Dialogs.MessageBoxes(DialogResult.Cancel))
+            Dialogs boxes;
+            using (boxes = Dialogs.MessageBoxes(DialogResult.Cancel))
                 form.Close();
             App.Pump();
             Assert.IsTrue(form.Visible);
             Assert.IsFalse(form.IsDisposed);
-            Assert.AreEqual(1, seen.Seen.Count);
+            Assert.AreEqual(1, boxes.Seen.Count);
             using (Dialogs.MessageBoxes(DialogResult.No))
                 App.Click(form, "mnExit");
             Assert.IsTrue(form.IsDisposed || !form.Visible);

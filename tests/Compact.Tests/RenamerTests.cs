@@ -17,7 +17,7 @@ namespace Compact.Tests
         private IAForm form;
 
         [SetUp]
-        public void Folder()
+        public void WriteFolder()
         {
             dir = App.NewFolder();
             App.WriteImage(dir, "a.png", 40, 30);
@@ -40,7 +40,7 @@ namespace Compact.Tests
 
         // The folder browser (fbd1) is answered under Mono by setting its SelectedPath and closing
         // its dialog form with OK.
-        private static Dialogs Folder(FolderBrowserDialog fbd, string path)
+        private static Dialogs AnswerFolderBrowser(FolderBrowserDialog fbd, string path)
         {
             return new Dialogs(f =>
             {
@@ -57,7 +57,7 @@ namespace Compact.Tests
             using (new Dialogs(f => f is IALite ? (DialogResult?)DialogResult.OK : null))
                 form = App.Start("");
             form.IAver = Licensing.version.Pro;
-            using (Dialogs d = Folder(Get<FolderBrowserDialog>("fbd1"), dir))
+            using (Dialogs d = AnswerFolderBrowser(Get<FolderBrowserDialog>("fbd1"), dir))
             {
                 App.Click(form, "mnRenamer");
                 Assert.AreEqual(1, d.Seen.Count, string.Join("|", d.Seen));
@@ -196,7 +196,7 @@ namespace Compact.Tests
             string target = App.NewFolder();
             ToolBarButton same = Get<ToolBarButton>("tbSameDir");
             same.Pushed = false;
-            using (Dialogs d = Folder(Get<FolderBrowserDialog>("fbd1"), target))
+            using (Dialogs d = AnswerFolderBrowser(Get<FolderBrowserDialog>("fbd1"), target))
             {
                 App.ClickButton(form, "toolBar1", "tbSameDir", "toolBar1_ButtonClick");
                 Assert.AreEqual(1, d.Seen.Count);
@@ -319,7 +319,7 @@ namespace Compact.Tests
                 form.IAver = Licensing.version.Pro;
                 App.Click(form, "mnBuffering");
                 Assert.IsTrue(Get<MenuItem>("mnBuffering").Checked);
-                using (Folder(Get<FolderBrowserDialog>("fbd1"), dir))
+                using (AnswerFolderBrowser(Get<FolderBrowserDialog>("fbd1"), dir))
                     App.Click(form, "mnRenamer");
                 Rename("new");
                 Assert.AreEqual("b.png", Shown());

@@ -60,7 +60,6 @@ namespace Atalasoft.Imaging.Codec
             }
             catch (Exception err) when (err is ArgumentException || err is OutOfMemoryException || err is System.Runtime.InteropServices.ExternalException)
             {
-                own = null;
                 try { own = RawDecoder.Wbmp(d) ?? RawDecoder.Tga(d); } catch { }
                 if (own == null) throw new ImageReadException("Unreadable image: " + err.Message);
                 pages.Add(own);

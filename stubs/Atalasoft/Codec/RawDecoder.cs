@@ -153,7 +153,7 @@ namespace Atalasoft.Imaging.Codec
         {
             if (d.Length < 4 || d[0] != 0 || d[1] != 0) return null;
             int pos = 2, w = Number(d, ref pos), h = Number(d, ref pos), stride = (w + 7) / 8;
-            if (w <= 0 || h <= 0 || (long)pos + (long)stride * h != d.Length) return null;
+            if (w <= 0 || h <= 0 || pos + (long)stride * h != d.Length) return null;
             int[] px = new int[w * h];
             for (int y = 0; y < h; y++)
                 for (int x = 0; x < w; x++)
@@ -217,8 +217,7 @@ namespace Atalasoft.Imaging.Codec
             if (dib == null) return null;
             using (dib)
             {
-                AtalaImage image = new AtalaImage(dib, PixelFormat.Pixel24bppBgr);
-                return image;
+                return new AtalaImage(dib, PixelFormat.Pixel24bppBgr);
             }
         }
     }

@@ -162,8 +162,8 @@ namespace Atalasoft.Imaging.Codec
             bw.Write(strip);
             if ((bw.BaseStream.Position & 1) != 0) bw.Write((byte)0);
 
-            List<Entry> e = new List<Entry>();
-            Action<int, int, uint[]> add = (tag, type, values) => e.Add(new Entry { Tag = tag, Type = type, Values = values });
+            List<Entry> entries = new List<Entry>();
+            Action<int, int, uint[]> add = (tag, type, values) => entries.Add(new Entry { Tag = tag, Type = type, Values = values });
             uint[] bps = new uint[spp];
             for (int i = 0; i < spp; i++) bps[i] = (uint)bits;
             add(254, 4, new uint[] { 0 });
@@ -198,10 +198,10 @@ namespace Atalasoft.Imaging.Codec
             if (scheme == 7) add(530, 3, new uint[] { 2, 2 });
 
             uint ifd = (uint)(start + bw.BaseStream.Position);
-            long extra = bw.BaseStream.Position + 2 + e.Count * 12 + 4;
+            long extra = bw.BaseStream.Position + 2 + entries.Count * 12 + 4;
             List<byte> data = new List<byte>();
-            bw.Write((short)e.Count);
-            foreach (Entry entry in e)
+            bw.Write((short)entries.Count);
+            foreach (Entry entry in entries)
             {
                 int size = entry.Type == 3 ? 2 : entry.Type == 4 ? 4 : 8;
                 int count = entry.Type == 5 ? entry.Values.Length / 2 : entry.Values.Length;

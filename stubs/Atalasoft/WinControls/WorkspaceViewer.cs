@@ -106,7 +106,7 @@ namespace Atalasoft.Imaging.WinControls
 
     public class WorkspaceViewer : Control
     {
-        private const int WM_CONTEXTMENU = 0x7B;
+        protected const int WM_CONTEXTMENU = 0x7B;
         private readonly ImageCollection images = new ImageCollection();
         private readonly HScrollBar hBar = new HScrollBar();
         private readonly VScrollBar vBar = new VScrollBar();
