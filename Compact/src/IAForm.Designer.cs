@@ -1739,7 +1739,7 @@ namespace Compact
             this.View1.DragDrop += new System.Windows.Forms.DragEventHandler(this.View1_DragDrop);
             this.View1.ImageStreamCompleted += new Atalasoft.Imaging.ImageFileIOEventHandler(this.View1_ImageStreamCompleted);
             this.View1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.View1_KeyDown);
-            this.View1.Progress += new Atalasoft.Imaging.ProgressEventHandler(this.myProgress2);
+            this.View1.Progress += new Atalasoft.Imaging.ProgressEventHandler(this.statusBarProgress);
             this.View1.NewImage += new Atalasoft.Imaging.ImageEventHandler(this.View1_NewImage);
             this.View1.ImageChanged += new System.EventHandler(this.View1_ImageChanged);
             this.View1.ZoomChanged += new System.EventHandler(this.View1_ZoomChanged);

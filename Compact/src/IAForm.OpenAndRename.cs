@@ -762,7 +762,7 @@ namespace Compact
                 progressForm.Hide();
             }
         }
-        private void myProgress2(object sender, ProgressEventArgs e)
+        private void statusBarProgress(object sender, ProgressEventArgs e)
         {
             progressBar.Maximum = e.Total;
             progressBar.Value = e.Current;

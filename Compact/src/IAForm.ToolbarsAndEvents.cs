@@ -106,7 +106,7 @@ namespace Compact
             SF.AddExtension = true;
             if (SF.ShowDialog() == DialogResult.OK)
             {
-                img.Save(SF.FileName, new TiffEncoder(TiffCompression.Auto), myProgress2);
+                img.Save(SF.FileName, new TiffEncoder(TiffCompression.Auto), statusBarProgress);
             }
         }
 
@@ -121,7 +121,7 @@ namespace Compact
             if (SF.ShowDialog() == DialogResult.OK)
             {
                 // Quality 75 on the JpegEncoder's scale.
-                img.Save(SF.FileName, new JpegEncoder(75), myProgress2);
+                img.Save(SF.FileName, new JpegEncoder(75), statusBarProgress);
             }
         }
 
