@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -12,10 +13,19 @@ namespace Compact.Tests
     // handlers by reflection, so a test clicks what a user clicks.
     public static class App
     {
-        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        public const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
         // The settings file that the program reads and writes beside Compact.exe.
         public static readonly string Settings = Path.Combine(Path.GetDirectoryName(typeof(IAForm).Assembly.Location), "settings.xml");
+
+        // The log that the program's repError appends to.
+        public static readonly string Log = Path.Combine(Path.GetTempPath(), "log.txt");
+
+        // A copy of the open forms, so a form may close while the caller goes through them.
+        public static IEnumerable<Form> OpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
 
         public static IAForm Start(string file)
         {

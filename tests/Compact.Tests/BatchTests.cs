@@ -34,7 +34,7 @@ namespace Compact.Tests
         [TearDown]
         public void Stop()
         {
-            foreach (Form f in new List<Form>(OpenForms()))
+            foreach (Form f in new List<Form>(App.OpenForms()))
                 if (f is batchApp || f is progressMonitor) f.Close();
             form.Close();
             answers.Dispose();
@@ -63,16 +63,11 @@ namespace Compact.Tests
             return DialogResult.OK;
         }
 
-        private static IEnumerable<Form> OpenForms()
-        {
-            foreach (Form f in Application.OpenForms) yield return f;
-        }
-
         // Opens the batch window from its menu item and lists the test folder in it.
         private void Open(string menuItem)
         {
             App.Click(form, menuItem);
-            foreach (Form f in OpenForms())
+            foreach (Form f in App.OpenForms())
                 if (f is batchApp) batch = (batchApp)f;
             App.Get<FolderBrowserDialog>(batch, "fbd1").SelectedPath = dir;
             Press("btnDirectory");
@@ -142,7 +137,7 @@ namespace Compact.Tests
 
         private static RichTextBox ProgressLog()
         {
-            foreach (Form f in OpenForms())
+            foreach (Form f in App.OpenForms())
                 if (f is progressMonitor && f.Visible) return App.Get<RichTextBox>(f, "txtLog");
             return null;
         }

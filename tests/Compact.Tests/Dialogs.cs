@@ -17,7 +17,7 @@ namespace Compact.Tests
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                foreach (Form f in new List<Form>(ListOpen()))
+                foreach (Form f in new List<Form>(App.OpenForms()))
                 {
                     if (!f.Visible || !f.Modal) continue;
                     DialogResult? r = answer(f);
@@ -34,11 +34,6 @@ namespace Compact.Tests
         public static Dialogs MessageBoxes(DialogResult result)
         {
             return new Dialogs(f => f.GetType().Name == "MessageBoxForm" ? (DialogResult?)result : null);
-        }
-
-        private static IEnumerable<Form> ListOpen()
-        {
-            foreach (Form f in Application.OpenForms) yield return f;
         }
 
         private static string TextOf(Control c)

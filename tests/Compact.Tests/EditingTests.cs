@@ -18,7 +18,6 @@ namespace Compact.Tests
     [TestFixture, Apartment(ApartmentState.STA)]
     public class EditingTests
     {
-        private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         private string dir;
         private IAForm form;
         private AnnotateViewer view;
@@ -67,9 +66,9 @@ namespace Compact.Tests
             string folder = Path.GetDirectoryName(path);
             if (filterIndex > 0 && type.SelectedIndex != filterIndex - 1)
                 type.SelectedIndex = filterIndex - 1;
-            else if (((string)fileView.GetType().GetProperty("CurrentRealFolder", Any).GetValue(fileView) ?? "").TrimEnd('/') != folder)
-                fileView.GetType().GetMethod("ChangeDirectory", Any, null, new[] { typeof(object), typeof(string), typeof(string) }, null)
-                    .Invoke(fileView, new object[] { null, folder, typeof(FileDialog).GetProperty("CustomFilter", Any).GetValue(d) });
+            else if (((string)fileView.GetType().GetProperty("CurrentRealFolder", App.Any).GetValue(fileView) ?? "").TrimEnd('/') != folder)
+                fileView.GetType().GetMethod("ChangeDirectory", App.Any, null, new[] { typeof(object), typeof(string), typeof(string) }, null)
+                    .Invoke(fileView, new object[] { null, folder, typeof(FileDialog).GetProperty("CustomFilter", App.Any).GetValue(d) });
             else
             {
                 answered.Add(f);
@@ -115,7 +114,7 @@ namespace Compact.Tests
         {
             view.Zoom = 8;
             App.ClickButton(form, "toolBar2", "tbSelect", "toolBar2_ButtonClick");
-            MethodInfo toScreen = typeof(AtalaImage).Assembly.GetType("Atalasoft.Imaging.WinControls.WorkspaceViewer").GetMethod("ToScreen", Any);
+            MethodInfo toScreen = typeof(AtalaImage).Assembly.GetType("Atalasoft.Imaging.WinControls.WorkspaceViewer").GetMethod("ToScreen", App.Any);
             RectangleF s = (RectangleF)toScreen.Invoke(view, new object[] { (RectangleF)r });
             Mouse("OnMouseDown", s.Left + 0.5f, s.Top + 0.5f);
             Mouse("OnMouseMove", s.Right - 0.5f, s.Bottom - 0.5f);
@@ -124,7 +123,7 @@ namespace Compact.Tests
 
         private void Mouse(string what, float x, float y)
         {
-            typeof(Control).GetMethod(what, Any)
+            typeof(Control).GetMethod(what, App.Any)
                 .Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round(x), (int)Math.Round(y), 0) });
         }
 
@@ -264,17 +263,16 @@ namespace Compact.Tests
         [Test]
         public void SetSaveDefaultsWritesTheJpegQualityToTheSettings()
         {
-            string settings = App.Settings;
-            string before = File.Exists(settings) ? File.ReadAllText(settings) : null;
+            string before = File.Exists(App.Settings) ? File.ReadAllText(App.Settings) : null;
             try
             {
                 Run(f => Press<SaveOptions>(f, "btnOk", d => d.setQuality(42)), () => App.Click(form, "mnSaveOption"));
-                StringAssert.Contains("<jpegQual>42</jpegQual>", File.ReadAllText(settings));
+                StringAssert.Contains("<jpegQual>42</jpegQual>", File.ReadAllText(App.Settings));
             }
             finally
             {
-                if (before == null) File.Delete(settings);
-                else File.WriteAllText(settings, before);
+                if (before == null) File.Delete(App.Settings);
+                else File.WriteAllText(App.Settings, before);
             }
         }
 

@@ -54,7 +54,7 @@ namespace Compact.Tests
         [Test]
         public void DeleteMovesTheFileAndRefusesAClash()
         {
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string dir = App.NewFolder();
             string bin = Path.Combine(dir, "bin") + "/";
             Directory.CreateDirectory(bin);
             string file = Path.Combine(dir, "a.jpg");

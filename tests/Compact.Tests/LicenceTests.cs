@@ -12,21 +12,19 @@ namespace Compact.Tests
     [TestFixture, Apartment(ApartmentState.STA)]
     public class LicenceTests
     {
-        private static readonly string settings = App.Settings;
-        private static readonly string log = Path.GetTempPath() + "log.txt";
         private string saved;
 
         [SetUp]
         public void SaveSettings()
         {
-            saved = File.ReadAllText(settings);
+            saved = File.ReadAllText(App.Settings);
             Setting("LiteDialog", "True");
         }
 
         [TearDown]
         public void RestoreSettings()
         {
-            File.WriteAllText(settings, saved);
+            File.WriteAllText(App.Settings, saved);
         }
 
         [Test]
@@ -180,26 +178,26 @@ namespace Compact.Tests
         private static string Setting(string key)
         {
             XmlDocument doc = new XmlDocument();
-            doc.Load(settings);
+            doc.Load(App.Settings);
             return doc.DocumentElement[key].InnerText;
         }
 
         private static void Setting(string key, string value)
         {
             XmlDocument doc = new XmlDocument();
-            doc.Load(settings);
+            doc.Load(App.Settings);
             doc.DocumentElement[key].InnerText = value;
-            doc.Save(settings);
+            doc.Save(App.Settings);
         }
 
         private static long LogLength()
         {
-            return File.Exists(log) ? new FileInfo(log).Length : 0;
+            return File.Exists(App.Log) ? new FileInfo(App.Log).Length : 0;
         }
 
         private static string LogSince(long start)
         {
-            using (FileStream fs = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (FileStream fs = new FileStream(App.Log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 fs.Position = start;
                 return new StreamReader(fs).ReadToEnd();

@@ -18,7 +18,7 @@ namespace Compact.Tests
     [TestFixture, Apartment(ApartmentState.STA)]
     public class ViewingTests
     {
-        private string dir, settings, savedSettings;
+        private string dir, savedSettings;
         private IAForm form;
         private AnnotateViewer view;
         private Dialogs dialogs;
@@ -32,8 +32,7 @@ namespace Compact.Tests
         public void SetUp()
         {
             dir = App.NewFolder();
-            settings = App.Settings;
-            savedSettings = File.ReadAllText(settings);
+            savedSettings = File.ReadAllText(App.Settings);
             boxes.Clear();
             boxAnswer = DialogResult.OK;
             dialogs = new Dialogs(Answer);
@@ -49,8 +48,8 @@ namespace Compact.Tests
                 form.Dispose();
             }
             dialogs.Dispose();
-            if (File.ReadAllText(settings) != savedSettings)
-                File.WriteAllText(settings, savedSettings);
+            if (File.ReadAllText(App.Settings) != savedSettings)
+                File.WriteAllText(App.Settings, savedSettings);
         }
 
         // Answers the start-up notice, message boxes (their text is kept), the file dialog (the
@@ -262,7 +261,7 @@ namespace Compact.Tests
             Assert.AreEqual(invalid.GetPixelColor(invalid.Width / 2, invalid.Height / 2), view.Image.GetPixelColor(invalid.Width / 2, invalid.Height / 2));
             Assert.AreEqual(1, boxes.Count);
             StringAssert.StartsWith("Error: Cannot read file: " + bad, boxes[0]);
-            StringAssert.Contains("Cannot read file: " + bad, File.ReadAllText(Path.Combine(Path.GetTempPath(), "log.txt")));
+            StringAssert.Contains("Cannot read file: " + bad, File.ReadAllText(App.Log));
         }
 
         [Test]
@@ -452,8 +451,8 @@ namespace Compact.Tests
             App.Click(form, "mnAAFull");
             App.Click(form, "mnFitBest");
             double best = view.Zoom;
-            StringAssert.Contains("<Fit>Best</Fit>", File.ReadAllText(settings));
-            StringAssert.Contains("<AA>Full</AA>", File.ReadAllText(settings));
+            StringAssert.Contains("<Fit>Best</Fit>", File.ReadAllText(App.Settings));
+            StringAssert.Contains("<AA>Full</AA>", File.ReadAllText(App.Settings));
             form.Close();
             form.Dispose();
 
@@ -464,8 +463,8 @@ namespace Compact.Tests
             Assert.AreEqual(best, view.Zoom, 0.001);
             App.Click(form, "mnFitNone");
             App.Click(form, "mnAANone");
-            StringAssert.Contains("<Fit>None</Fit>", File.ReadAllText(settings));
-            StringAssert.Contains("<AA>None</AA>", File.ReadAllText(settings));
+            StringAssert.Contains("<Fit>None</Fit>", File.ReadAllText(App.Settings));
+            StringAssert.Contains("<AA>None</AA>", File.ReadAllText(App.Settings));
         }
 
         [Test]
