@@ -13,7 +13,7 @@ namespace Atalasoft.Imaging.Codec
 
         private static int Argb(int r, int g, int b)
         {
-            return unchecked((int)0xFF000000) | r << 16 | g << 8 | b;
+            return Raster.Opaque(r << 16 | g << 8 | b);
         }
 
         private static bool AllGrey(int[] palette)

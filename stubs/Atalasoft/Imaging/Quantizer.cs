@@ -43,7 +43,7 @@ namespace Atalasoft.Imaging
                 int dist = dr * dr + dg * dg + db * db;
                 if (dist < bestDist) { bestDist = dist; best = p; }
             }
-            return unchecked((int)0xFF000000) | best;
+            return Codec.Raster.Opaque(best);
         }
 
         internal static void Apply(Bitmap bmp, PixelFormat format)
@@ -73,7 +73,7 @@ namespace Atalasoft.Imaging
                 case PixelFormat.Pixel24bppBgr:
                 case PixelFormat.Pixel32bppBgr:
                 case PixelFormat.Pixel32bppCmyk:
-                    ForEach(bmp, c => c | unchecked((int)0xFF000000));
+                    ForEach(bmp, Codec.Raster.Opaque);
                     break;
             }
         }
